@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class ImageAtlasManager
+{
+    private static Dictionary<string, Sprite[]> loadedObjects = new Dictionary<string, Sprite[]>();
+
+    public static Sprite GetSprite(string atlasPath, string name) {
+        if (!loadedObjects.ContainsKey(atlasPath)) loadedObjects[atlasPath] = Resources.LoadAll<Sprite>(atlasPath);
+		Debug.Log("atlasPath:" + atlasPath + " name:" + name);
+		loadedObjects[atlasPath] = Resources.LoadAll<Sprite>(atlasPath);
+
+		Sprite[] cutlets = loadedObjects[atlasPath];
+		Debug.Log(cutlets);
+		Debug.Log(cutlets.Length);
+		for (int i = 0; i < cutlets.Length; i++) {
+			if (cutlets[i].name == name)
+				return cutlets[i];
+		}
+
+		Debug.LogWarningFormat("[Cant get icon] name: {0}", name);
+		return null;
+    }
+}
