@@ -378,7 +378,7 @@ public class AchievementManager
         achievements.Add(achievement);
 
         temporaryAchievement = new Achievement();
-        temporaryAchievement.id = 15;
+        temporaryAchievement.id = 18;
         temporaryAchievement.name = "Golden Touch Tier 7";
         temporaryAchievement.description = "Collect 2.2e20 gold";
         temporaryAchievement.gemReward = 3;
@@ -563,7 +563,7 @@ public class AchievementManager
         achievements.Add(achievement);
 
         temporaryAchievement = new Achievement();
-        temporaryAchievement.id = 40;
+        temporaryAchievement.id = 45;
         temporaryAchievement.name = "Fearless Tier 1";
         temporaryAchievement.description = "Kill 5 elites";
         temporaryAchievement.gemReward = 1;
@@ -573,7 +573,7 @@ public class AchievementManager
         achievements.Add(achievement);
 
         temporaryAchievement = new Achievement();
-        temporaryAchievement.id = 41;
+        temporaryAchievement.id = 46;
         temporaryAchievement.name = "Fearless Tier 2";
         temporaryAchievement.description = "Kill 30 elites";
         temporaryAchievement.gemReward = 1;

@@ -43,8 +43,8 @@ public class BuildingManager
 	}
 
 	/// <summary>
-	/// Ids must stay unique because GetBuildingById returns only the first match. Buildings that
-	/// set no effect field here rely on Building's defaults.
+	/// Ids must stay unique because GetBuildingById returns only the first match. Each building
+	/// sets the one effect field its description names.
 	/// </summary>
 	void CreateBuildings ()
 	{
@@ -74,6 +74,7 @@ public class BuildingManager
         b.description = "Increases key drop rate by 15%";
         b.requiredLevel = 15;
         b.baseCost = 10;
+        b.increasesKeyDropRate = 15;
         buildings.Add(b);
 
         b = new Building();
@@ -82,6 +83,7 @@ public class BuildingManager
         b.description = "Increases rune drop rate by 6%";
         b.requiredLevel = 18;
         b.baseCost = 50;
+        b.increasesRuneDropRate = 6;
         buildings.Add(b);
 
         b = new Building();
@@ -90,6 +92,7 @@ public class BuildingManager
         b.description = "Decreases cooldown on common crafting by 5%";
         b.requiredLevel = 25;
         b.baseCost = 80;
+        b.decreasesCooldownOnCommonCrafting = 5;
         buildings.Add(b);
 
         b = new Building();
@@ -98,6 +101,7 @@ public class BuildingManager
         b.description = "Decreases cooldown on spells by 5%";
         b.requiredLevel = 30;
         b.baseCost = 90;
+        b.decreasesCooldownOnSpells = 5;
         buildings.Add(b);
 
         b = new Building();
@@ -106,6 +110,7 @@ public class BuildingManager
         b.description = "Increases critical tap chance by 10%";
         b.requiredLevel = 35;
         b.baseCost = 100;
+        b.incresesCriticalClickChance = 10;
         buildings.Add(b);
 
         b = new Building();
@@ -114,6 +119,7 @@ public class BuildingManager
         b.description = "Increases DPS by 2%";
         b.requiredLevel = 50;
         b.baseCost = 200;
+        b.incresesDps = 2;
         buildings.Add(b);
     }
 }

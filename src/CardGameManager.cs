@@ -262,7 +262,7 @@ public class CardGameManager : MonoBehaviour
 
     /// <summary>
     /// Only the first pick counts. Later clicks return early, so exactly one card is granted per
-    /// win.
+    /// win; StartNewGame clears the flag for the next match.
     /// </summary>
     public void CardSelectedAtWinPopup(int _index)
     {
@@ -322,7 +322,7 @@ public class CardGameManager : MonoBehaviour
 
     /// <summary>
     /// Takes one copy of the card. When the last copy goes, the key is dropped, so cardsOwned never
-    /// holds a zero count. cardsInPlayingDeck is left untouched.
+    /// holds a zero count. The playing deck never keeps more copies than are owned.
     /// </summary>
     public void RemoveCardFromPlayerDeck(int _cardId)
     {
@@ -335,6 +335,16 @@ public class CardGameManager : MonoBehaviour
             else
             {
                 cardsOwned.Remove(_cardId);
+            }
+
+            cardsOwned.TryGetValue(_cardId, out int owned);
+            if (cardsInPlayingDeck.ContainsKey(_cardId) && cardsInPlayingDeck[_cardId] > owned)
+            {
+                cardsInPlayingDeck[_cardId] = owned;
+                if (owned == 0)
+                {
+                    cardsInPlayingDeck.Remove(_cardId);
+                }
             }
         }
         else
@@ -423,11 +433,12 @@ public class CardGameManager : MonoBehaviour
 
     /// <summary>
     /// Each change uses one of maxCardChangeAllowed changes, which is two per match. The new card
-    /// comes from the draw pile, and the old one is not put back.
+    /// comes from the draw pile, and the old one is not put back; with the pile empty nothing
+    /// changes.
     /// </summary>
     public void PlayerChangeCardAtSlotIndex(int index)
     {
-        if (cardsChanged >= maxCardChangeAllowed)
+        if (cardsChanged >= maxCardChangeAllowed || playerCardIds.Count == 0)
         {
             return;
         }
@@ -448,8 +459,6 @@ public class CardGameManager : MonoBehaviour
         }
 
         {
-            // Assumes the draw pile is not empty. Unlike the refill after a placement, there is no
-            // count check here.
             int cardIndex = UnityEngine.Random.Range(0, playerCardIds.Count);
             DealNewCardToSlotIndex(index, GetCardById(playerCardIds[cardIndex]));
             playerCardIds.RemoveAt(cardIndex);
@@ -521,7 +530,8 @@ public class CardGameManager : MonoBehaviour
     /// <summary>
     /// Always deals ten cards, and the mix of rarities gets stronger in steps of the difficulty
     /// level: up to 2, up to 4, up to 8, up to 14, up to 20, then above. GetCardByRarity returns
-    /// shared Card instances, not clones, so the same card can appear more than once.
+    /// copies, so bonuses won in a match stay off the catalogue; the same card can appear more than
+    /// once.
     /// </summary>
     void SelectCompanionCards()
     {
@@ -657,6 +667,7 @@ public class CardGameManager : MonoBehaviour
     {
         int seed = companion.id;
         random = new System.Random(seed);
+        cardSelectedAtWinPopup = false;
         closeButtonAfterMatch.SetActive(false);
         giveUpButton.SetActive(true);
         dealedPlayerCards.Clear();
@@ -1808,10 +1819,10 @@ public class CardGameManager : MonoBehaviour
         if (pseudo)
         {
             int cardIndex = random.Next(0, tempCardList.Count);
-            return tempCardList[cardIndex];
+            return (Card) tempCardList[cardIndex].Clone();
         }
         
-        return tempCardList[UnityEngine.Random.Range(0, tempCardList.Count)];
+        return (Card) tempCardList[UnityEngine.Random.Range(0, tempCardList.Count)].Clone();
     }    
     public Card GetCardByRankRange(int _minRank, int _maxRank, bool pseudo = true)
     {

@@ -305,9 +305,8 @@ public class ChestRewardManager
         chestReward.chestRarity = _chestRarity;
         chestReward.level = _level;
 
-        // The level is always passed here as 1, so runes are always removed for every rarity,
-        // whatever _level is.
-        List<ChestContent.Type> possibleChestContentTypes = GetPossibleChestContentTypeByRarity(_chestRarity, 1);
+        // The chest's level decides whether runes can be in it.
+        List<ChestContent.Type> possibleChestContentTypes = GetPossibleChestContentTypeByRarity(_chestRarity, _level);
 
         int count = 1;
 

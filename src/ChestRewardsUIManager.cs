@@ -425,9 +425,7 @@ public class ChestRewardsUIManager : MonoBehaviour
 
     public void GetKeyFragmentsButtonPress()
     {
-        // The current reward amount is added at the press, before the ad result is known.
-        GameManager.instance.keyFragments += keyFragmentsPerAdView + keyFragmentAdCount;
-
+        // The fragments are paid in AdCallback, once the video has finished.
         Analytics.CustomEvent("getKeyFragmentsAdStarted", new Dictionary<string, object>
         {
             { "keyFragments", GameManager.instance.keyFragments },

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class CompanionQuestUIManager : MonoBehaviour {
 
-  public List<CompanionQuest> companionQuests;
+  public List<CompanionQuest> companionQuests = new List<CompanionQuest>();
   int maxQuestsCount = 3;
   int minCompanionLevelForQuest = 10;
   public void Init() {

@@ -39,16 +39,16 @@ public class DailyRewardManager : MonoBehaviour
             lastDailyRewardUsed = DateTime.Now.AddDays(-1);
         }
 
-        // A count of 5 or more restarts the streak before the day check.
-        if (dailyRewardUsedCount >= 5)
+        // The streak restarts after day 6, or when a day was missed: a claim on Monday keeps it
+        // going on Tuesday, and on Wednesday or later it starts again at day 1.
+        if (dailyRewardUsedCount >= 6 || lastDailyRewardUsed.Date.AddDays(1) < DateTime.Now.Date)
         {
             dailyRewardUsedCount = 0;
         }
 
-        // The chest is offered only when the last claim fell on the previous calendar day. For a
-        // claim on Monday at 23:00, it shows on Tuesday but not on Monday again or on Wednesday.
+        // The chest is offered on any calendar day after the last claim.
         if (
-            lastDailyRewardUsed.Date.AddDays(1) == DateTime.Now.Date
+            lastDailyRewardUsed.Date < DateTime.Now.Date
         )
         {
             ShowDailyRewardChestAlert();

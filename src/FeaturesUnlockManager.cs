@@ -277,6 +277,7 @@ public class FeaturesUnlockManager : MonoBehaviour
 
     public void SetCardGameMenuToUnlocked()
     {
+        isCardGameMenuUnlocked = true;
         menuCardGameLockIconGO.SetActive(false);
         menuCardGameNormalIconGO.SetActive(true);
         menuCardGameButton.interactable = true;
@@ -284,6 +285,7 @@ public class FeaturesUnlockManager : MonoBehaviour
 
     public void SetRebirthMenuToUnlocked()
     {
+        isRebirthMenuUnlocked = true;
         menuRebirthLockIconGO.SetActive(false);
         menuRebirthNormalIconGO.SetActive(true);
         menuRebirthButton.interactable = true;

@@ -118,9 +118,9 @@ public class IAPManager : MonoBehaviour, IStoreListener
         ge = GameManager.instance.gemShopManager.GetElementById(505);
         ge.localizedPriceString = m_StoreController.products.WithID(keyGem10000).metadata.localizedPriceString;
 
-        GameManager.instance.gemShopUIManager.UpdateElements();
-
         this.isInitializeSuccess = true;
+
+        GameManager.instance.gemShopUIManager.UpdateElements();
     }
 
     public void OnInitializeFailed(InitializationFailureReason error) {

@@ -42,7 +42,7 @@ public static class SaveManager
 
     /// <summary>
     /// Returns true when either file is missing, so a fresh install counts as valid; false only
-    /// when a read fails or the digests differ.
+    /// when a read or the JSON parse fails or the digests differ.
     /// </summary>
     public static bool IsValidSave()
     {
@@ -56,6 +56,8 @@ public static class SaveManager
 
                 var sourceHash = Path.Combine(Application.persistentDataPath, "savedGameHash.gd");
                 textHash = File.ReadAllText(sourceHash);
+
+                SaveData saveDataLoad = JsonConvert.DeserializeObject<SaveData>(text); //read from txt file
             }
             catch (Exception ex)
             {
@@ -63,7 +65,6 @@ public static class SaveManager
                 return false;
             }
 
-            SaveData saveDataLoad = JsonConvert.DeserializeObject<SaveData>(text); //read from txt file
             string json = text;
             SHA256Managed hashstring = new SHA256Managed();
             string hash = String.Empty;

@@ -115,37 +115,37 @@ public class Spell {
     /// </summary>
     public virtual float GetDPSModifierInPercentage() {
         var percent = GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel;
-        float total = this.dpsModifierInPercentage + (dpsModifierInPercentage * (percent / 100));
+        float total = this.dpsModifierInPercentage + (dpsModifierInPercentage * (percent / 100f));
         return total;
     }
 
     public virtual float GetGoldDropModifierPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.goldDropModifierPercentage + (goldDropModifierPercentage * (percent / 100));
+        float total = this.goldDropModifierPercentage + (goldDropModifierPercentage * (percent / 100f));
         return total;
     }
 
     public virtual float GetClickDamageModifierInPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.clickDamageModifierPercentage + (clickDamageModifierPercentage * (percent / 100));
+        float total = this.clickDamageModifierPercentage + (clickDamageModifierPercentage * (percent / 100f));
         return total;
     }
 
     public virtual float GetKeyDropModifierInPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.keyDropModifierPercentage + (keyDropModifierPercentage * (percent / 100));
+        float total = this.keyDropModifierPercentage + (keyDropModifierPercentage * (percent / 100f));
         return total;
     }
 
     public virtual float GetChestDropModifierInPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.chestDropModifierPercentage + (chestDropModifierPercentage * (percent / 100));
+        float total = this.chestDropModifierPercentage + (chestDropModifierPercentage * (percent / 100f));
         return total;
     }
 
     public virtual float GetCriticalClickModifierPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.criticalClickModifierPercentage + (criticalClickModifierPercentage * (percent / 100));
+        float total = this.criticalClickModifierPercentage + (criticalClickModifierPercentage * (percent / 100f));
         return total;
     }
 }

@@ -43,7 +43,7 @@ public class StatsManager {
         }
     }
 
-    public void IncreaseStat(string statKey, double amount) {
+    public void IncreaseStat(string statKey, double amount = 1) {
         if(statDictionary.ContainsKey(statKey)) {
             statDictionary[statKey] += amount;
         } else {
