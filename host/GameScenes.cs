@@ -72,6 +72,12 @@ public static class GameScenes
             cardGameManager.changeButtons[i].SetActive(false);
         }
 
+        // The settings' toggles and fps choice call their handlers.
+        GameSettingsManager settings = (GameSettingsManager)scripts[typeof(GameSettingsManager)];
+        settings.soundToggle.onValueChanged.AddListener(settings.SoundToggleChanged);
+        settings.musicToggle.onValueChanged.AddListener(settings.MusicToggleChanged);
+        settings.fpsLimitDropdown.onValueChanged.AddListener(settings.FpsLimitChanged);
+
         // The "no thanks" button takes the plain blessing.
         InGameBonusManager bonusManager = (InGameBonusManager)scripts[typeof(InGameBonusManager)];
         bonusManager.bonusPopupNoThanksButtonGo.GetComponent<Button>().onClick.AddListener(bonusManager.ActivateNormal);

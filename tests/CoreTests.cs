@@ -128,4 +128,21 @@ public class CoreTests
         Assert.True(f.Game.SpendGold(10));
         Assert.Equal(0, f.Game.GetGoldAmount());
     }
+
+    [Fact]
+    public void SettingsAreKeptAndAppliedOnTheNextStart()
+    {
+        using GameFixture f = new GameFixture();
+        GameSettingsManager settings = f.Find<GameSettingsManager>();
+        settings.soundToggle.isOn = false;
+        settings.musicToggle.isOn = false;
+        settings.fpsLimitDropdown.value = 2;
+        f.Restart();
+        settings = f.Find<GameSettingsManager>();
+        Assert.False(settings.soundToggle.isOn);
+        Assert.False(settings.musicToggle.isOn);
+        Assert.Equal(30, Application.targetFrameRate);
+        Assert.True(AudioManager.instance.clickSource.mute);
+        Assert.False(AudioManager.instance.musicSource.isPlaying);
+    }
 }
