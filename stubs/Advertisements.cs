@@ -1,5 +1,5 @@
 // Stand-in for the legacy Unity Ads API (UnityEngine.Advertisements), written from the calls the
-// game's scripts make; not Unity's code. An ad is always ready and "shown" at once.
+// game's scripts make; not Unity's code. An ad is always ready; a shown video reports its result on the next frame.
 using System;
 
 namespace UnityEngine.Advertisements
