@@ -71,6 +71,8 @@ public static class GameScenes
             cardGameManager.changeButtons.Add(AddChild(cardGameManager.gameObject, "changeButton" + i));
             cardGameManager.changeButtons[i].SetActive(false);
         }
+        CardGameMenuManager cardGameMenuManager = (CardGameMenuManager)scripts[typeof(CardGameMenuManager)];
+        cardGameMenuManager.cardRowPrefab.AddComponent<CardAtManageDeckUi>();
 
         // The "no thanks" button takes the plain blessing.
         InGameBonusManager bonusManager = (InGameBonusManager)scripts[typeof(InGameBonusManager)];
@@ -85,6 +87,20 @@ public static class GameScenes
         Nest(gameManager.chestRewardPopupGO, gameManager.chestRewardPopupText.gameObject, gameManager.chestRewardPopupImage.gameObject);
         Nest(bonusManager.bonusPanelGO, bonusManager.bonusPanelText.gameObject);
         Nest(bonusManager.bonusPopupGO, bonusManager.bonusPopupText.gameObject, bonusManager.bonusPopupDoubledTextGO, bonusManager.bonusPopupDoublingFailedTextGO);
+        CardGameManager c = cardGameManager;
+        Nest(gameManager.cardGamePanelGO, c.gameStateText.gameObject, c.gameTypeText.gameObject, c.changesLeftText.gameObject,
+            c.currentStandingText.gameObject, c.giveUpButton, c.closeButtonAfterMatch, c.playerHandContainer, c.companionHandContainer,
+            c.placedCardsContainer, c.selectGameTypePopup, c.gameOverWinPopupGoldGo, c.gameOverWinPopupCardGo, c.gameOverWinPopupPracticeGo,
+            c.gameOverLostPopupGoldGo, c.gameOverLostPopupCardGo, c.gameOverLostPopupPracticeGo, c.gameOverDrawPopupGo);
+        Nest(c.selectGameTypePopup, c.gameTypePopupInfoText.gameObject, c.selectGameTypePopupGoldButton.gameObject, c.selectGameTypePopupCardButton.gameObject);
+        Nest(c.gameOverWinPopupGoldGo, c.gameOverWinPopupGoldText.gameObject);
+        Nest(c.gameOverWinPopupCardGo, c.gameOverWinPopupCardContainer, c.gameOverWinPopupOkayButton);
+        Nest(c.gameOverWinPopupCardContainer, c.gameOverWinPopupCardBack1, c.gameOverWinPopupCardBack2, c.gameOverWinPopupCardBack3, c.gameOverWinPopupCardBack4);
+        Nest(c.gameOverLostPopupGoldGo, c.gameOverLostPopupGoldText.gameObject);
+        Nest(c.gameOverLostPopupCardGo, c.gameOverLostPopupCardContainer);
+        Nest(c.gameOverLostPopupCardContainer, c.gameOverLostPopupCardBack1);
+        Nest(cardGameMenuManager.deckPanelGO, cardGameMenuManager.ownedCardsParentGO, cardGameMenuManager.deckCardsParentGO,
+            cardGameMenuManager.addToDeckButtonGO, cardGameMenuManager.removeFromDeckButtonGO);
         RebirthUIManager rebirthUIManager = (RebirthUIManager)scripts[typeof(RebirthUIManager)];
         Nest(rebirthUIManager.rebirthPanelGO, rebirthUIManager.currentLifeStonesText.gameObject, rebirthUIManager.nextRebirthText.gameObject);
 

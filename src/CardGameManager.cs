@@ -104,7 +104,7 @@ public class CardGameManager : MonoBehaviour
 
     public GameState gameState = GameState.PLAYER_TURN;
 
-    public GameObject playerSelectedCard = null;
+    [System.NonSerialized] public GameObject playerSelectedCard = null;
     public int playerSelectedCardIndex = -1;
     public int companionSelectedCardIndex = -1;
 
@@ -402,6 +402,30 @@ public class CardGameManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Puts back the card backs and takes away the cards shown by the last match's result popups,
+    /// so the next win can pick a card again.
+    /// </summary>
+    void ResetGameOverPopups()
+    {
+        foreach (GameObject cardBack in new[] { gameOverWinPopupCardBack1, gameOverWinPopupCardBack2, gameOverWinPopupCardBack3, gameOverWinPopupCardBack4 })
+        {
+            cardBack.SetActive(true);
+            cardBack.GetComponent<Button>().interactable = true;
+        }
+        gameOverWinPopupOkayButton.GetComponent<Button>().interactable = false;
+        gameOverLostPopupCardBack1.SetActive(true);
+
+        foreach (CardUi cardUi in gameOverWinPopupCardContainer.GetComponentsInChildren<CardUi>(true))
+        {
+            Destroy(cardUi.gameObject);
+        }
+        foreach (CardUi cardUi in gameOverLostPopupCardContainer.GetComponentsInChildren<CardUi>(true))
+        {
+            Destroy(cardUi.gameObject);
+        }
+    }
+
+    /// <summary>
     /// Selecting a second card deselects the first one and hides its change button. Selecting the
     /// same card again only refreshes the selection.
     /// </summary>
@@ -668,6 +692,9 @@ public class CardGameManager : MonoBehaviour
         int seed = companion.id;
         random = new System.Random(seed);
         cardSelectedAtWinPopup = false;
+        // A companion move still scheduled by the last match must not play in this one.
+        CancelInvoke("HandleEnemyTurn");
+        ResetGameOverPopups();
         closeButtonAfterMatch.SetActive(false);
         giveUpButton.SetActive(true);
         dealedPlayerCards.Clear();
@@ -1264,6 +1291,7 @@ public class CardGameManager : MonoBehaviour
 
         closeButtonAfterMatch.SetActive(true);
         giveUpButton.SetActive(false);
+        GameManager.instance.UpdateDpsText();
     }
 
     //matchesWin, cardsWin, moneyWin, matchesLost, cardsLost, moneyLost

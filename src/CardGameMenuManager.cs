@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -15,10 +14,6 @@ public class CardGameMenuManager : MonoBehaviour
     public GameObject cardRowPrefab;
     public GameObject addToDeckButtonGO;
     public GameObject removeFromDeckButtonGO;
-
-    // A match plays up to eight of the player's cards and allows two changes, each of which uses a
-    // card from the draw pile, so a smaller deck can leave the player without a card to place.
-    public int minCardsInPlayingDeck = 10;
 
     // Set by CardAtManageDeckUi.SelectCard, so they are not scene values.
     [System.NonSerialized] public Card selectedCard;
@@ -152,12 +147,6 @@ public class CardGameMenuManager : MonoBehaviour
         int inDeck = GetCount(cardGameManager.cardsInPlayingDeck, selectedCard.id);
         if (inDeck == 0)
         {
-            return;
-        }
-
-        if (cardGameManager.cardsInPlayingDeck.Values.Sum() <= minCardsInPlayingDeck)
-        {
-            GameManager.instance.OpenCommonAlertPopup("The playing deck needs at least " + minCardsInPlayingDeck + " cards.");
             return;
         }
 
