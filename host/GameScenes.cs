@@ -62,6 +62,13 @@ public static class GameScenes
         AddChild(gameManager.companionUIPrefab, "CompanionButton").AddComponent<CompanionButtonUI>();
         companionUI.upgradeNotificationGO.SetActive(false);
 
+        // A skill row's image sits in a frame that a locked row hides; its price is on its buy button.
+        // The buy multiplier's label reads x1 until it is tapped.
+        SkillUI skillUI = gameManager.skillUIPrefab.AddComponent<SkillUI>();
+        Nest(AddChild(gameManager.skillUIPrefab, "SkillImageFrame"), skillUI.skillImage.gameObject);
+        Nest(skillUI.buyButtonGO, skillUI.buyButton.gameObject, skillUI.priceText.gameObject);
+        gameManager.companionBuyMultiplierText.text = "x1";
+
         CardGameManager cardGameManager = (CardGameManager)scripts[typeof(CardGameManager)];
         cardGameManager.cardPrefab.AddComponent<CardUi>();
         for (int i = 0; i < 5; i++)

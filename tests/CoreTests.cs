@@ -103,14 +103,14 @@ public class CoreTests
     [Fact]
     public void CriticalTapDoublesTheDamage()
     {
+        // At the base 5 % chance the seeded first tap is not critical: one damage.
         using GameFixture f = new GameFixture();
         f.Game.currentEnemy.InitHealth(1000);
-        f.Game.buildingManager.GetBuildingById(7).level = 0;
-        // No critical chance: one damage a tap; a chance of 100 %: two.
-        typeof(GameManager).GetField("baseCriticalClickChance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(f.Game, 0f);
         f.Tap("Enemy");
         Assert.Contains("enemyHpText: 999", f.Screen);
-        typeof(GameManager).GetField("baseCriticalClickChance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(f.Game, 100f);
+        // An item worn adding 95 % makes every tap critical: two.
+        f.Game.companions[0].baseGearSlots = 1;
+        f.Game.companions[0].EquipItem(new Item { criticalClickChanceModifier = 95 });
         f.Tap("Enemy");
         Assert.Contains("enemyHpText: 997", f.Screen);
     }
