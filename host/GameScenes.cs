@@ -76,6 +76,17 @@ public static class GameScenes
         InGameBonusManager bonusManager = (InGameBonusManager)scripts[typeof(InGameBonusManager)];
         bonusManager.bonusPopupNoThanksButtonGo.GetComponent<Button>().onClick.AddListener(bonusManager.ActivateNormal);
 
+        // The blessing panel's label, and in each tutorial panel a word of the menu just unlocked.
+        bonusManager.bonusPanelText.text = "A blessing is offered";
+        TutorialManager tutorialManager = (TutorialManager)scripts[typeof(TutorialManager)];
+        Dictionary<string, string> tutorials = new Dictionary<string, string> { ["panel4"] = "rewards", ["panel5"] = "spells",
+            ["panel6"] = "crafting", ["panel7"] = "gem shop", ["panel8"] = "daily quests", ["panel10"] = "rebirth", ["panel11"] = "card game" };
+        foreach (KeyValuePair<string, string> tutorial in tutorials)
+        {
+            GameObject panel = (GameObject)typeof(TutorialManager).GetField(tutorial.Key).GetValue(tutorialManager);
+            AddChild(panel, "tutorialText").AddComponent<Text>().text = "Tutorial: the " + tutorial.Value + " menu is unlocked.";
+        }
+
         // What sits inside the panels and popups.
         Nest(gameManager.spellsPanelGO, gameManager.spellsParentGO);
         Nest(gameManager.skillsOverlayGO, gameManager.skillsParentGO, gameManager.companionSkillOverlayDpsText.gameObject);
