@@ -91,15 +91,12 @@ public static class GameScenes
         InGameBonusManager bonusManager = (InGameBonusManager)scripts[typeof(InGameBonusManager)];
         bonusManager.bonusPopupNoThanksButtonGo.GetComponent<Button>().onClick.AddListener(bonusManager.ActivateNormal);
 
-        // The blessing panel's label, and in each tutorial panel a word of the menu just unlocked.
-        bonusManager.bonusPanelText.text = "A blessing is offered";
+        // The blessing panel and each tutorial panel carry a label, so the screen shows them while open.
+        bonusManager.bonusPanelText.text = "Blessing";
         TutorialManager tutorialManager = (TutorialManager)scripts[typeof(TutorialManager)];
-        Dictionary<string, string> tutorials = new Dictionary<string, string> { ["panel4"] = "rewards", ["panel5"] = "spells",
-            ["panel6"] = "crafting", ["panel7"] = "gem shop", ["panel8"] = "daily quests", ["panel10"] = "rebirth", ["panel11"] = "card game" };
-        foreach (KeyValuePair<string, string> tutorial in tutorials)
+        foreach (string panel in new[] { "panel4", "panel5", "panel6", "panel7", "panel8", "panel10", "panel11" })
         {
-            GameObject panel = (GameObject)typeof(TutorialManager).GetField(tutorial.Key).GetValue(tutorialManager);
-            AddChild(panel, "tutorialText").AddComponent<Text>().text = "Tutorial: the " + tutorial.Value + " menu is unlocked.";
+            AddChild((GameObject)typeof(TutorialManager).GetField(panel).GetValue(tutorialManager), "label").AddComponent<Text>().text = "Tutorial";
         }
 
         // What sits inside the panels and popups.

@@ -186,7 +186,7 @@ public class SpellTests
         using GameFixture f = new GameFixture();
         InGameBonusManager bonus = f.Find<InGameBonusManager>();
         for (int i = 0; i < 200 && bonus.bonusState != InGameBonusManager.BonusState.PANEL_ACTIVE; i++) f.Step(1f);
-        Assert.Contains("bonusPanelText: A blessing is offered", f.Screen);
+        Assert.Contains("bonusPanelText: Blessing", f.Screen);
         f.Step(10f);
         Assert.False(bonus.bonusPanelGO.activeSelf);
         Assert.Equal(InGameBonusManager.BonusState.NO_BONUS, bonus.bonusState);
@@ -251,7 +251,7 @@ public class SpellTests
         ReachLevel(f, 3);
         Assert.True(f.Game.featuresUnlockManager.isDailyQuestsMenuUnlocked);
         Assert.True(f.Game.menuDailyQuestsGONotification.activeSelf);
-        Assert.Contains("panel8/tutorialText: Tutorial: the daily quests menu is unlocked.", f.Screen);
+        Assert.Contains("panel8/label: Tutorial", f.Screen);
         f.Tap("TutorialManager", "ClosePanel", "8");
         f.Step(0.3f);
         Assert.False(f.Game.tutorialManager.panel8.activeSelf);
