@@ -87,6 +87,13 @@ public static class GameScenes
         Nest(bonusManager.bonusPopupGO, bonusManager.bonusPopupText.gameObject, bonusManager.bonusPopupDoubledTextGO, bonusManager.bonusPopupDoublingFailedTextGO);
         RebirthUIManager rebirthUIManager = (RebirthUIManager)scripts[typeof(RebirthUIManager)];
         Nest(rebirthUIManager.rebirthPanelGO, rebirthUIManager.currentLifeStonesText.gameObject, rebirthUIManager.nextRebirthText.gameObject);
+        CraftingManager craftingManager = (CraftingManager)scripts[typeof(CraftingManager)];
+        Nest(craftingManager.craftingPanelGO, craftingManager.craftedItemsParentGO);
+        MagicForgeManager forge = (MagicForgeManager)scripts[typeof(MagicForgeManager)];
+        Nest(forge.magicForgePanelGO, forge.slot1Go, forge.slot2Go, forge.slot3Go, forge.slot4Go, forge.itemsParentGo, forge.addedRunesText.gameObject,
+            forge.forgedItemImage.gameObject, forge.forgedItemNameText.gameObject, forge.forgedItemDescriptionText.gameObject);
+        DailyRewardManager daily = (DailyRewardManager)scripts[typeof(DailyRewardManager)];
+        Nest(daily.dailyRewardAcceptOverlayGO, daily.rewardText.gameObject, daily.rewardImage.gameObject);
 
         // Panels, popups and badges are hidden until something opens them.
         Hide(gameManager, "commonAlertPopupGO", "chestRewardPopupGO", "notEnoughGemPopupGO", "rateGamePopupGO", "skillsOverlayGO",

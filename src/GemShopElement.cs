@@ -56,6 +56,7 @@ public class GemShopElement
             for (int i = 1; i <= amount; ++i) {
                 GameManager.instance.droppedKeys.Add(new Key());
             }
+            GameManager.instance.chestRewardsUIManager.UpdateTexts();
             GameManager.instance.OpenCommonAlertPopup(
                 "You got " + amount + " keys.", GetImageSprite()
             );

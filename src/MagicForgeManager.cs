@@ -232,6 +232,7 @@ public class MagicForgeManager : MonoBehaviour
                 GameManager.instance.itemManager.DropItem(itemInSlot3);
                 GameManager.instance.itemManager.DropItem(itemInSlot4);
                 GameManager.instance.itemManager.AddItemToOwned(newItem);
+                GameManager.instance.statsManager.IncreaseStat("statItemCrafted", 1);
 
 
                 FillCraftedItems();
