@@ -504,7 +504,7 @@ public class ChestRewardsUIManager : MonoBehaviour
         // The fragments are taken only after the check above, so the fragment total never goes
         // below zero here.
         GameManager.instance.keyFragments -= 10;
-        GameManager.instance.droppedKeys.Add(GameManager.instance.keyManager.GenerateKey(KeyManager.KeyRarity.COMMON));
+        GameManager.instance.EarnKeys(1);
         UpdateTexts();
 	}
 	#endregion

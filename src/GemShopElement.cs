@@ -53,10 +53,7 @@ public class GemShopElement
             );
         } else if (type == Type.KEY) {
             GameManager.instance.SpendGem(price);
-            for (int i = 1; i <= amount; ++i) {
-                GameManager.instance.droppedKeys.Add(new Key());
-            }
-            GameManager.instance.chestRewardsUIManager.UpdateTexts();
+            GameManager.instance.EarnKeys((int)amount);
             GameManager.instance.OpenCommonAlertPopup(
                 "You got " + amount + " keys.", GetImageSprite()
             );

@@ -145,18 +145,20 @@ public class ItemTests
         f.Tap("ChestRewardsUIManager", "GetKeyFragmentsButtonPress");
         f.Tap("ChestRewardsUIManager", "ConvertFragmentsToCommonKeyButtonPress");
         Assert.Single(f.Game.droppedKeys);
+        Assert.Equal(1, f.Game.allTimeKeyAmount);
         Assert.Equal(1, f.Game.keyFragments);
         Assert.Contains("commonKeyCount: Keys: 1", f.Screen);
         Assert.Contains("keyFragmentsText: Key fragments: 1", f.Screen);
     }
 
     [Fact]
-    public void KeysBoughtWithGemsShowInTheChestPanel()
+    public void KeysBoughtWithGemsCountAndShowInTheChestPanel()
     {
         using GameFixture f = new GameFixture();
         f.Game.EarnGem(50);
         f.Tap("GemShopItemUI#7", "BuyButtonPress");
         Assert.Equal(5, f.Game.droppedKeys.Count);
+        Assert.Equal(5, f.Game.allTimeKeyAmount);
         Assert.Contains("commonKeyCount: Keys: 5", f.Screen);
     }
 
