@@ -532,6 +532,10 @@ public class GameManager : MonoBehaviour
     public void UpdateDpsText()
     {
         dpsText.text = "DPS: " + ToScientificString(GetDps(), false) + "\nTap: " + ToScientificString(GetClickDamage(), false);
+        foreach (CompanionUI companionUI in companionUIs)
+        {
+            companionUI.UpdateButtonTexts();
+        }
     }
     #endregion
 
@@ -783,6 +787,8 @@ public class GameManager : MonoBehaviour
 
     public void ShowTransformWithAnimation(GameObject go)
     {
+        // A hide still running would switch the popup off again when it ends.
+        go.transform.DOKill();
         go.SetActive(true);
         go.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
         go.transform.DOScale(1f, 0.2f).SetEase(Ease.OutBack);
@@ -966,10 +972,6 @@ public class GameManager : MonoBehaviour
 
         featuresUnlockManager.ResetUnlocks();
         featuresUnlockManager.CheckUnlocksAfterGameLoad();
-        foreach (CompanionUI companionUI in companionUIs)
-        {
-            companionUI.UpdateButtonTexts();
-        }
         UpdateCurrenciesText();
         UpdateDpsText();
         UpdateBuildingUIs();

@@ -54,7 +54,7 @@ namespace DG.Tweening
 
     public class Tweener : Tween
     {
-        readonly UnityEngine.Object target;
+        internal readonly UnityEngine.Object target;
         readonly float duration;
         readonly Action capture;
         readonly Action<float> apply;
@@ -194,6 +194,17 @@ namespace DG.Tweening
     public static class ShortcutExtensions
     {
         static float Lerp(float a, float b, float f) { return a + (b - a) * f; }
+
+        /// <summary>Kills the running tweens of that target; returns how many.</summary>
+        public static int DOKill(this Component target, bool complete = false)
+        {
+            int count = 0;
+            foreach (Tween t in DOTween.tweens.ToArray())
+            {
+                if (t is Tweener tweener && tweener.target == target && !t.killed) { t.Kill(complete); count++; }
+            }
+            return count;
+        }
 
         public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {

@@ -126,6 +126,7 @@ public class CompanionTests
         Assert.Equal(1000 - 35 * 8, f.Game.GetGoldAmount());
         Assert.Contains("companionSkillOverlayDpsText: DPS bonus: +48%", f.Screen);
         Assert.Contains("dpsText: DPS: 47.4 | Tap: 8", f.Screen);
+        Assert.Contains("statsText: Current DPS: 47.4", f.Screen);
 
         BuySkill(f, 0, 2);
         Assert.Contains("dpsText: DPS: 47.4 | Tap: 15.2", f.Screen);

@@ -145,4 +145,19 @@ public class CoreTests
         Assert.True(AudioManager.instance.clickSource.mute);
         Assert.False(AudioManager.instance.musicSource.isPlaying);
     }
+
+    [Fact]
+    public void PopupReopenedWhileClosingStaysOpen()
+    {
+        using GameFixture f = new GameFixture();
+        f.Game.OpenCommonAlertPopup("first");
+        f.Tap("GameManager", "CloseCommonAlertPopup");
+        f.Game.OpenCommonAlertPopup("second");
+        f.Step(0.5f);
+        Assert.True(f.Game.commonAlertPopupGO.activeSelf);
+        Assert.Contains("commonAlertPopupText: second", f.Screen);
+        f.Tap("GameManager", "CloseCommonAlertPopup");
+        f.Step(0.5f);
+        Assert.False(f.Game.commonAlertPopupGO.activeSelf);
+    }
 }
