@@ -541,18 +541,27 @@ public class GameManager : MonoBehaviour
 
     #region Drops
     /// <summary>
-    /// Chest and key chances rise by the active spells' and the buildings' drop percentages.
+    /// Chest and key chances, in percent, rise by the active spells' and the buildings' drop
+    /// percentages.
     /// </summary>
+    public double GetChestDropChance()
+    {
+        return chestDropChance * (1 + (GetActiveSpells().Sum(spell => spell.GetChestDropModifierInPercentage()) + GetBuildingEffect(building => building.increasesChestDropRate)) / 100);
+    }
+
+    public double GetKeyDropChance()
+    {
+        return keyDropChance * (1 + (GetActiveSpells().Sum(spell => spell.GetKeyDropModifierInPercentage()) + GetBuildingEffect(building => building.increasesKeyDropRate)) / 100);
+    }
+
     private void RollDrops()
     {
-        double chestChance = chestDropChance * (1 + (GetActiveSpells().Sum(spell => spell.GetChestDropModifierInPercentage()) + GetBuildingEffect(building => building.increasesChestDropRate)) / 100);
-        if (!isDropActive && UnityEngine.Random.Range(0f, 100f) < chestChance)
+        if (!isDropActive && UnityEngine.Random.Range(0f, 100f) < GetChestDropChance())
         {
             DropChest();
         }
 
-        double keyChance = keyDropChance * (1 + (GetActiveSpells().Sum(spell => spell.GetKeyDropModifierInPercentage()) + GetBuildingEffect(building => building.increasesKeyDropRate)) / 100);
-        if (UnityEngine.Random.Range(0f, 100f) < keyChance)
+        if (UnityEngine.Random.Range(0f, 100f) < GetKeyDropChance())
         {
             EarnKeys(1);
         }

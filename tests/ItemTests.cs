@@ -56,6 +56,23 @@ public class ItemTests
     }
 
     [Fact]
+    public void ChestAndKeySpellsAndBuildingsRaiseTheDropChances()
+    {
+        using GameFixture f = new GameFixture();
+        Assert.Equal(3, f.Game.GetChestDropChance(), 3);
+        Assert.Equal(2, f.Game.GetKeyDropChance(), 3);
+        f.Game.spellManager.ActivateSpell(f.Game.spellManager.GetSpellById(10), null);
+        f.Game.spellManager.ActivateSpell(f.Game.spellManager.GetSpellById(11), null);
+        Assert.Equal(9, f.Game.GetChestDropChance(), 3);
+        Assert.Equal(5.6, f.Game.GetKeyDropChance(), 3);
+        // The Mill adds 3 % and the Stables 18 % at their first level.
+        f.Game.buildingManager.GetBuildingById(2).level = 1;
+        f.Game.buildingManager.GetBuildingById(3).level = 1;
+        Assert.Equal(3 * 3.03, f.Game.GetChestDropChance(), 3);
+        Assert.Equal(2 * 2.98, f.Game.GetKeyDropChance(), 3);
+    }
+
+    [Fact]
     public void KeysDropAndOpenChestsForOneTwoFourAndSixKeys()
     {
         using GameFixture f = new GameFixture();
