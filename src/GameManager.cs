@@ -638,8 +638,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The flag says whether the gold counts toward the gold quest and the gold stat; gold handed
-    /// back from a card-game stake does not.
+    /// The flag says whether the gold counts toward the gold quest and the collected-gold stat:
+    /// kills and card-game wins do; chests, the gem shop, blessings and the flying monster pass false.
     /// </summary>
     public void EarnGold(double amount, bool isCollected = true)
     {
