@@ -91,13 +91,23 @@ public static class GameScenes
         InGameBonusManager bonusManager = (InGameBonusManager)scripts[typeof(InGameBonusManager)];
         bonusManager.bonusPopupNoThanksButtonGo.GetComponent<Button>().onClick.AddListener(bonusManager.ActivateNormal);
 
-        // The blessing panel and each tutorial panel carry a label, so the screen shows them while open.
+        // The blessing panel and each tutorial panel carry a label, so the screen shows them while open;
+        // a tutorial panel has its pulsing hand, the badges pulse and the next-level arrow swings.
         bonusManager.bonusPanelText.text = "Blessing";
         TutorialManager tutorialManager = (TutorialManager)scripts[typeof(TutorialManager)];
         foreach (string panel in new[] { "panel4", "panel5", "panel6", "panel7", "panel8", "panel10", "panel11" })
         {
-            AddChild((GameObject)typeof(TutorialManager).GetField(panel).GetValue(tutorialManager), "label").AddComponent<Text>().text = "Tutorial";
+            GameObject panelGO = (GameObject)typeof(TutorialManager).GetField(panel).GetValue(tutorialManager);
+            AddChild(panelGO, "label").AddComponent<Text>().text = "Tutorial";
+            AddChild(panelGO, "hand").AddComponent<TutorialHandIcon>();
         }
+        foreach (GameObject badge in new[] { gameManager.menuSpellsButtonGONotification, gameManager.menuRewardsAndQuestsGONotification,
+            gameManager.menuGemShopGONotification, gameManager.menuCraftingButtonGONotification, gameManager.menuRebirthGONotification,
+            gameManager.menuDailyQuestsGONotification, gameManager.menuSettingsGONotification, gameManager.achievementsButtonNotificationImage })
+        {
+            badge.AddComponent<MenuNotificationUI>();
+        }
+        gameManager.nextLevelArrowGO.AddComponent<NextLevelNotificationArrowUi>();
 
         // What sits inside the panels and popups.
         Nest(gameManager.spellsPanelGO, gameManager.spellsParentGO);
