@@ -150,6 +150,15 @@ public class CardGameMenuManager : MonoBehaviour
             return;
         }
 
+        // A match deals a hand of five from the playing deck (CardGameManager.StartNewGame).
+        int deckSize = 0;
+        foreach (int count in cardGameManager.cardsInPlayingDeck.Values) deckSize += count;
+        if (deckSize <= 5)
+        {
+            GameManager.instance.OpenCommonAlertPopup("The playing deck needs at least 5 cards.");
+            return;
+        }
+
         if (inDeck > 1)
         {
             cardGameManager.cardsInPlayingDeck[selectedCard.id] = inDeck - 1;
