@@ -150,12 +150,13 @@ public class CardGameMenuManager : MonoBehaviour
             return;
         }
 
-        // A match deals a hand of five from the playing deck (CardGameManager.StartNewGame).
+        // A match's hand draws only from the playing deck, and the player places up to eight cards
+        // (CardGameManager's hand refill), so a deck of fewer than eight could not end a match.
         int deckSize = 0;
         foreach (int count in cardGameManager.cardsInPlayingDeck.Values) deckSize += count;
-        if (deckSize <= 5)
+        if (deckSize <= 8)
         {
-            GameManager.instance.OpenCommonAlertPopup("The playing deck needs at least 5 cards.");
+            GameManager.instance.OpenCommonAlertPopup("The playing deck needs at least 8 cards.");
             return;
         }
 

@@ -68,8 +68,9 @@ public class CompanionUI : MonoBehaviour {
       return;
     }
     double amountToDisplay = companion.GetNextLevelCost();
-    // An unhired companion always shows the single-level hire cost, even with a multiplier set.
-    if(GameManager.instance.companionBuyMultiplierState != 1 && companion.level > 0) {
+    // With a buy multiplier other than 1, the row shows the total price of that many levels, as the
+    // button charges it.
+    if(GameManager.instance.companionBuyMultiplierState != 1) {
       amountToDisplay = companion.GetNextXLevelCost(GameManager.instance.companionBuyMultiplierState);
     }
     coinsText.text = GameManager.ToScientificString(amountToDisplay, false, "0.000e-0");

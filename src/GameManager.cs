@@ -402,6 +402,7 @@ public class GameManager : MonoBehaviour
         enemyKilledAtCurrentLevel = 0;
         isFarmingLevel = true;
         nextLevelArrowGO.SetActive(true);
+        UpdateLevelText();
         Invoke("SpawnEnemy", 2f);
     }
 

@@ -88,12 +88,10 @@ public class SkillManager
         };
         skills.Add(skill);
 
-        // The percentage field is 110, while the text shown to the player says 120%. The field is
-        // what gets applied, and the description is only display text.
         skill = new Skill
         {
             id = 6,
-            clickDamageModifierPercentage = 110f,
+            clickDamageModifierPercentage = 120f,
             image = "J_08",
             name = "Cute Barricade",
             description = "Increases your tap damage by 120%",

@@ -133,14 +133,12 @@ public class SpellManager {
         spell = new Spell {
             id = 5,
             name = "Hammer of Energy",
-            description = "+60% DPS for 45 seconds.",
+            description = "+30% DPS for 45 seconds.",
             dpsModifierInPercentage = 30,
             image = "s_076",
             cooldownTime = 14 * 60,
             activeTime = 45
         };
-        // Description text and modifier value differ here; players see the description, the game
-        // applies the field.
         this.spells.Add(spell);
 
         // 6 300% CRITICAL TAP CHANCE FOR 110 SEC, CD 20 MINS
@@ -255,28 +253,26 @@ public class SpellManager {
         spell = new Spell {
             id = 1000,
             name = "BONUS DPS",
-            description = "+50% DPS for 20 seconds.",
+            description = "+50% DPS for 30 seconds.",
             dpsModifierInPercentage = 50,
             image = "s_099",
             cooldownTime = 0,
             activeTime = 30,
             isHidden = true
         };
-        // Cooldown 0 lets bonus spells be reapplied as soon as the previous one expires; this one
-        // runs 30 s though its description says 20.
+        // Cooldown 0 lets bonus spells be reapplied as soon as the previous one expires.
         this.spells.Add(spell);
-        // TAP DMG 30 SEC, 30%
+        // TAP DMG 30 SEC, 50%
         spell = new Spell {
             id = 1001,
             name = "BONUS TAP DAMAGE",
             description = "+50% tap damage for 30 seconds.",
-            clickDamageModifierPercentage = 30,
+            clickDamageModifierPercentage = 50,
             image = "s_040",
             cooldownTime = 0,
             activeTime = 30,
             isHidden = true
         };
-        // Description says 50% while the applied value is 30%.
         this.spells.Add(spell);
         // GOLD DROP 30 SEC, 50%
         spell = new Spell {

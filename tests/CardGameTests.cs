@@ -124,14 +124,14 @@ public class CardGameTests
         Assert.Equal(9, cards.cardsInPlayingDeck.Values.Sum());
         Assert.False(cards.selectGameTypePopupCardButton.interactable);
 
-        // It never goes below the five cards of a hand.
-        for (int i = 0; i < 5; i++)
+        // It never goes below the eight cards a match can place.
+        for (int i = 0; i < 2; i++)
         {
             f.Tap("CardAtManageDeckUi#6", "SelectCard");
             f.Tap("CardGameMenuManager", "RemoveSelectedCardFromDeck");
         }
-        Assert.Equal(5, cards.cardsInPlayingDeck.Values.Sum());
-        Assert.Contains("commonAlertPopupText: The playing deck needs at least 5 cards.", f.Screen);
+        Assert.Equal(8, cards.cardsInPlayingDeck.Values.Sum());
+        Assert.Contains("commonAlertPopupText: The playing deck needs at least 8 cards.", f.Screen);
     }
 
     [Fact]

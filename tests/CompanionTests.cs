@@ -82,8 +82,8 @@ public class CompanionTests
         Assert.Contains("companionBuyMultiplierText: x10", f.Screen);
         Assert.Equal("Level Up (x10)", Row(f, 0).hireText.text);
         Assert.Equal(GameManager.ToScientificString(trustram.GetNextXLevelCost(10), false, "0.000e-0"), Row(f, 0).coinsText.text);
-        // An unhired companion still shows its hire price.
-        Assert.Equal("35", Row(f, 1).coinsText.text);
+        // An unhired companion shows the price of ten levels too, as the tap takes it.
+        Assert.Equal("471", Row(f, 1).coinsText.text);
 
         f.Tap("GameManager", "CompanionBuyMultiplierButtonPress");
         Assert.Equal("Level Up (x100)", Row(f, 0).hireText.text);
