@@ -157,7 +157,7 @@ public class SkillManager
         skills.Add(skill);
 
         // Spell unlock entries carry no modifier values. Their effect is only unlockSpellId, and
-        // the durations and percentages in the descriptions are display text. Level requirements
+        // the durations in the descriptions are display text. Level requirements
         // in this group are not in ascending order; for example, 2004 needs 30 while 2003 needs
         // 40.
         skill = new Skill
@@ -210,7 +210,7 @@ public class SkillManager
             unlockSpellId = 5,
             image = "s_076",
             name = "Hammer of Energy",
-            description = "Unlocks Hammer of Energy spell. +60% DPS for 20 seconds.",
+            description = "Unlocks Hammer of Energy spell. +30% DPS for 20 seconds.",
             requiredLevel = 30,
         };
         skills.Add(skill);
@@ -243,7 +243,7 @@ public class SkillManager
             unlockSpellId = 8,
             image = "s_057",
             name = "Frost Nova",
-            description = "Unlocks Frost Nova spell. +65% tap damage for 60 seconds.",
+            description = "Unlocks Frost Nova spell. +250% tap damage for 60 seconds.",
             requiredLevel = 15,
         };
         skills.Add(skill);
@@ -299,7 +299,7 @@ public class SkillManager
             unlockSpellId = 13,
             image = "s_107",
             name = "Rage of Vitality",
-            description = "Unlocks Rage of Vitality. +110% DPS and +120% tap damage for 70 seconds.",
+            description = "Unlocks Rage of Vitality. +70% DPS and +70% tap damage for 70 seconds.",
             requiredLevel = 17,
         };
         skills.Add(skill);

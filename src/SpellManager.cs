@@ -169,13 +169,12 @@ public class SpellManager {
         spell = new Spell {
             id = 8,
             name = "Frost Nova",
-            description = "+65% tap damage for 78 seconds.",
+            description = "+250% tap damage for 78 seconds.",
             clickDamageModifierPercentage = 250,
             image = "s_057",
             cooldownTime = 12 * 60,
             activeTime = 78
         };
-        // Same mismatch as above between description and modifier.
         this.spells.Add(spell);
 
         // 9 +30% GOLD DROP FOR 120 SEC, CD 9 MINS
@@ -234,14 +233,13 @@ public class SpellManager {
         spell = new Spell {
             id = 13,
             name = "Rage of Vitality",
-            description = "+110% DPS and +120% tap damage for 70 seconds.",
+            description = "+70% DPS and +70% tap damage for 70 seconds.",
             dpsModifierInPercentage = 70,
             clickDamageModifierPercentage = 70,
             image = "s_107",
             cooldownTime = 36 * 60 * 60,
             activeTime = 70
         };
-        // Description and modifier values differ again here.
         this.spells.Add(spell);
 
 
