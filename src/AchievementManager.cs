@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -353,7 +354,7 @@ public class AchievementManager
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         // Large gold targets are written as exponent strings and stored as double. For example,
         // "4.1e5" is 410000.
-        temporaryAchievement.amountToCollect = double.Parse("4.1e5");
+        temporaryAchievement.amountToCollect = double.Parse("4.1e5", CultureInfo.InvariantCulture);
         achievement = temporaryAchievement;
         achievements.Add(achievement);
 
@@ -363,7 +364,7 @@ public class AchievementManager
         temporaryAchievement.description = "Collect 6.5e8 gold";
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
-        temporaryAchievement.amountToCollect = double.Parse("6.5e8");
+        temporaryAchievement.amountToCollect = double.Parse("6.5e8", CultureInfo.InvariantCulture);
         achievement = temporaryAchievement;
         achievements.Add(achievement);
 
@@ -373,7 +374,7 @@ public class AchievementManager
         temporaryAchievement.description = "Collect 9.2e15 gold";
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
-        temporaryAchievement.amountToCollect = double.Parse("9.2e15");
+        temporaryAchievement.amountToCollect = double.Parse("9.2e15", CultureInfo.InvariantCulture);
         achievement = temporaryAchievement;
         achievements.Add(achievement);
 
@@ -383,7 +384,7 @@ public class AchievementManager
         temporaryAchievement.description = "Collect 2.2e20 gold";
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
-        temporaryAchievement.amountToCollect = double.Parse("2.2e20");
+        temporaryAchievement.amountToCollect = double.Parse("2.2e20", CultureInfo.InvariantCulture);
         achievement = temporaryAchievement;
         achievements.Add(achievement);
 
@@ -396,7 +397,7 @@ public class AchievementManager
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         // 1.6e60 and 2.5e200 are far beyond the range of long, but within double's range of about
         // 1.8e308. This is why amountToCollect is compared as a double.
-        temporaryAchievement.amountToCollect = double.Parse("1.6e60");
+        temporaryAchievement.amountToCollect = double.Parse("1.6e60", CultureInfo.InvariantCulture);
         achievement = temporaryAchievement;
         achievements.Add(achievement);
 
@@ -406,7 +407,7 @@ public class AchievementManager
         temporaryAchievement.description = "Collect 2.5e200 gold";
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
-        temporaryAchievement.amountToCollect = double.Parse("2.5e200");
+        temporaryAchievement.amountToCollect = double.Parse("2.5e200", CultureInfo.InvariantCulture);
         achievement = temporaryAchievement;
         achievements.Add(achievement);
 

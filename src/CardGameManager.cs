@@ -1094,7 +1094,8 @@ public class CardGameManager : MonoBehaviour
             return;
         }
         
-        if (playerSelectedCard != null)
+        // A card already placed keeps the selection until its move ends, so it claims one cell.
+        if (playerSelectedCard != null && !playerSelectedCard.GetComponent<CardUi>().used)
         {
             if (IsPlaceEmpty(placeGo))
             {

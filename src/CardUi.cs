@@ -229,8 +229,8 @@ public class CardUi : MonoBehaviour
     }
 
     /// <summary>
-    /// Cards already used, or any card once the game is over, ignore clicks. The manager is told
-    /// about the pick before the card rises.
+    /// Cards already used, any card while the placed one still moves, or any card once the game is
+    /// over, ignore clicks. The manager is told about the pick before the card rises.
     /// </summary>
     public void SelectCard()
     {
@@ -240,6 +240,13 @@ public class CardUi : MonoBehaviour
         }
 
         if (GameManager.instance.cardGameManager.gameState == CardGameManager.GameState.GAME_OVER)
+        {
+            return;
+        }
+
+        // While the card just placed is still moving to its cell, the hand waits for it.
+        GameObject placedCard = GameManager.instance.cardGameManager.playerSelectedCard;
+        if (placedCard != null && placedCard.GetComponent<CardUi>().used)
         {
             return;
         }

@@ -46,7 +46,7 @@ public class ChestRewardsUIManager : MonoBehaviour
 
     private int GetKeyCount()
     {
-        return GameManager.instance.droppedKeys.Count;
+        return GetKeyCountByRarity(KeyManager.KeyRarity.COMMON);
     }
 
     private void RemoveKeyByRarity(KeyManager.KeyRarity _rarity)
@@ -58,10 +58,11 @@ public class ChestRewardsUIManager : MonoBehaviour
 
     private void RemoveCommonKeys(int _amount)
     {
-        // This removes the first _amount entries in list order, whatever their rarity.
-        // List.RemoveRange throws if fewer than _amount entries exist, so callers check the count
-        // first.
-        GameManager.instance.droppedKeys.RemoveRange(0, _amount);
+        // Callers check the common key count first.
+        for (int i = 0; i < _amount; i++)
+        {
+            RemoveKeyByRarity(KeyManager.KeyRarity.COMMON);
+        }
     }
 
     private ChestReward GetAndRemoveChestByRarity(ChestRewardManager.ChestRarity _rarity)
@@ -218,7 +219,7 @@ public class ChestRewardsUIManager : MonoBehaviour
 
         keyFragmentsText.text = "Key fragments: " + GameManager.instance.keyFragments.ToString();
 
-        // The open buttons follow the total key count at thresholds of 1, 2, 4 and 6, which match
+        // The open buttons follow the common key count at thresholds of 1, 2, 4 and 6, which match
         // the key amounts OpenCommonChest, OpenRareChest, OpenEpicChest and OpenLegendaryChest
         // require. A button also needs at least one chest of that rarity.
         if (GetKeyCount() < 1)

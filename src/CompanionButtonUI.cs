@@ -3,10 +3,7 @@ using UnityEngine.EventSystems;
 
 public class CompanionButtonUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
-	/// <summary>
-	/// This is static, so pressing any companion button sets it for every instance.
-	/// </summary>
-	public static bool mouseDown;
+	public bool mouseDown;
 	public float timeMouseDown;
 
 	void Update()

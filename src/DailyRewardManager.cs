@@ -31,6 +31,7 @@ public class DailyRewardManager : MonoBehaviour
 
     public ChestContent.Type lastChestRewardType = ChestContent.Type.RUNE;
     private ChestReward chestReward;
+    private Sequence visibilitySequence;
 
     public void CheckDailyReward()
     {
@@ -59,8 +60,9 @@ public class DailyRewardManager : MonoBehaviour
     {
         dailyRewardChestGO.SetActive(true);
         // The wiggle is a 1 s pause and then four 0.1 s rotations. The pause is part of the
-        // sequence, so every loop of the endless repeat lasts 1.4 s.
-        Sequence visibilitySequence = DOTween.Sequence();
+        // sequence, so every loop of the repeat lasts 1.4 s; it runs until the chest is claimed.
+        visibilitySequence?.Kill();
+        visibilitySequence = DOTween.Sequence();
         visibilitySequence.Append(dailyRewardChestGO.transform.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 3f), .1f).SetEase(Ease.InOutQuad));
         visibilitySequence.Append(dailyRewardChestGO.transform.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, -3f), .1f).SetEase(Ease.InOutQuad));
         visibilitySequence.Append(dailyRewardChestGO.transform.GetComponent<RectTransform>().DORotate(new Vector3(0, 0, 3f), .1f).SetEase(Ease.InOutQuad));
@@ -115,6 +117,7 @@ public class DailyRewardManager : MonoBehaviour
         imageForShowCheck.DOFillAmount(1, .2f).OnComplete(() =>
         {
             dailyRewardChestGO.SetActive(false);
+            visibilitySequence?.Kill();
             dailyRewardPopupOverlayGO.SetActive(false);
             GameManager.instance.ShowTransformWithAnimation(dailyRewardAcceptOverlayGO);
         });

@@ -43,7 +43,7 @@ public class GemShopManager
         elements.Add(ge);
 
         ge = new GemShopElement {
-            id = 3,
+            id = 4,
             type = GemShopElement.Type.GOLD,
             name = "7 days of offline gold",
             amount = 0,

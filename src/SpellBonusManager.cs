@@ -87,6 +87,12 @@ public class SpellBonusManager : MonoBehaviour {
         if(effectBonusLevel == 0) {
             this.effectBonusExpiresText.text = string.Empty;
         }
+
+        // Ads often load after Init, so readiness is looked at again each second until one is.
+        if(!Advertisement.IsReady()) {
+            CancelInvoke("UpdateButtons");
+            Invoke("UpdateButtons", 1f);
+        }
     }
 
     public void AddDurationBonus() {

@@ -171,7 +171,18 @@ public class CardGameTests
         f.Tap("CardGameManager", "Row1Column1Selected");
         Assert.Equal(15, Count(f, CardTablePlaceUi.Owner.EMPTY));
 
-        for (int turn = 1; turn <= 7; turn++)
+        // While the placed card still moves, a second cell and another hand card are refused, and
+        // the refill lands in the slot the card left.
+        SelectHandCard(f);
+        f.Tap("CardGameManager", "Row1Column1Selected");
+        f.Tap("CardGameManager", "Row1Column2Selected");
+        SelectHandCard(f);
+        f.Step(0.6f);
+        Assert.Equal(14, Count(f, CardTablePlaceUi.Owner.EMPTY));
+        Assert.Equal(Enumerable.Range(0, 5), cards.playerHandContainer.GetComponentsInChildren<CardUi>().Select(c => c.index).OrderBy(i => i));
+        f.Step(2f);
+
+        for (int turn = 2; turn <= 7; turn++)
         {
             PlayTurn(f);
             Assert.Equal(15 - 2 * turn, Count(f, CardTablePlaceUi.Owner.EMPTY));

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
@@ -153,6 +154,12 @@ public class QuestTests
         Assert.Equal(55, f.Game.statsManager.GetStat("goldCollected"));
         Assert.Equal(2, f.Game.statsManager.GetStat("maximumLevelReached"));
         Assert.True(f.Game.statsManager.GetStat("statTapDamageDealt") >= 13 * 10);
+
+        // A device that writes decimals with a comma reads the gold targets the same.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Assert.Equal(4.1e5, new AchievementManager().achievements.Single(a => a.id == 13).amountToCollect); }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]
