@@ -375,7 +375,7 @@ public class CardGameManager : MonoBehaviour
 
     public void GameTypeSelected(int _type)
     {
-        if (_type == 0)
+        if (_type == (int)GameType.GOLD)
         {
             if (GameManager.instance.GetGoldAmount() < GetGoldAmountToRisk())
             {
@@ -386,12 +386,12 @@ public class CardGameManager : MonoBehaviour
             goldAmountToRisk = GetGoldAmountToRisk();
             gameType = GameType.GOLD;
             gameTypeText.text = "Game Type: Gold (" + GameManager.ToScientificString(goldAmountToRisk) + ")";
-        } else if (_type == 1)
+        } else if (_type == (int)GameType.CARD)
         {
             gameType = GameType.CARD;
             gameTypeText.text = "Game Type: Card";
         }
-        else if (_type == 2)
+        else if (_type == (int)GameType.PRACTICE)
         {
             gameType = GameType.PRACTICE;
             gameTypeText.text = "Game Type: Practice";
@@ -672,8 +672,6 @@ public class CardGameManager : MonoBehaviour
             Destroy(child.gameObject);
         }
 
-        cardsPlaced = 0;
-        
         cardsChanged = 0;
         cardsPlaced = 0;
         cardsPlacedByPlayer = 0;
@@ -689,8 +687,7 @@ public class CardGameManager : MonoBehaviour
     /// </summary>
     public void StartNewGame()
     {
-        int seed = companion.id;
-        random = new System.Random(seed);
+        random = new System.Random(companion.id);
         cardSelectedAtWinPopup = false;
         // A companion move still scheduled by the last match must not play in this one.
         CancelInvoke("HandleEnemyTurn");
@@ -822,89 +819,89 @@ public class CardGameManager : MonoBehaviour
 
     void HandleTopElement(int x, int y)
     {
-        var selectedCard = board[x, y].GetComponent<CardTablePlaceUi>().cardUi.card;
-        var currentCard = board[x, y].GetComponent<CardTablePlaceUi>();
-        var targetCard = board[x, y - 1].GetComponent<CardTablePlaceUi>();
+        var placedCard = board[x, y].GetComponent<CardTablePlaceUi>().cardUi.card;
+        var currentPlace = board[x, y].GetComponent<CardTablePlaceUi>();
+        var targetPlace = board[x, y - 1].GetComponent<CardTablePlaceUi>();
         
         
-        if (targetCard.cardUi != null && targetCard.owner == currentCard.owner )
+        if (targetPlace.cardUi != null && targetPlace.owner == currentPlace.owner )
         {
-            if (targetCard.cardUi.card.isFire && selectedCard.isFire)
+            if (targetPlace.cardUi.card.isFire && placedCard.isFire)
             {
-                targetCard.cardUi.AddAttackBonus();
-                currentCard.cardUi.AddAttackBonus();
+                targetPlace.cardUi.AddAttackBonus();
+                currentPlace.cardUi.AddAttackBonus();
             }
 
-            if (targetCard.cardUi.card.isWater && selectedCard.isWater)
+            if (targetPlace.cardUi.card.isWater && placedCard.isWater)
             {
-                targetCard.cardUi.AddDefenseBonus();
-                currentCard.cardUi.AddDefenseBonus();
+                targetPlace.cardUi.AddDefenseBonus();
+                currentPlace.cardUi.AddDefenseBonus();
             }        
         }
     }
 
     void HandleBottomElement(int x, int y)
     {
-        var selectedCard = board[x, y].GetComponent<CardTablePlaceUi>().cardUi.card;
-        var currentCard = board[x, y].GetComponent<CardTablePlaceUi>();
-        var targetCard = board[x, y + 1].GetComponent<CardTablePlaceUi>();
+        var placedCard = board[x, y].GetComponent<CardTablePlaceUi>().cardUi.card;
+        var currentPlace = board[x, y].GetComponent<CardTablePlaceUi>();
+        var targetPlace = board[x, y + 1].GetComponent<CardTablePlaceUi>();
         
-        if (targetCard.cardUi != null && targetCard.owner == currentCard.owner)
+        if (targetPlace.cardUi != null && targetPlace.owner == currentPlace.owner)
         {
-            if (targetCard.cardUi.card.isFire && selectedCard.isFire)
+            if (targetPlace.cardUi.card.isFire && placedCard.isFire)
             {
-                targetCard.cardUi.AddAttackBonus();
-                currentCard.cardUi.AddAttackBonus();
+                targetPlace.cardUi.AddAttackBonus();
+                currentPlace.cardUi.AddAttackBonus();
             }
 
-            if (targetCard.cardUi.card.isWater && selectedCard.isWater)
+            if (targetPlace.cardUi.card.isWater && placedCard.isWater)
             {
-                targetCard.cardUi.AddDefenseBonus();
-                currentCard.cardUi.AddDefenseBonus();
+                targetPlace.cardUi.AddDefenseBonus();
+                currentPlace.cardUi.AddDefenseBonus();
             }
         }
     }
 
     void HandleRightElement(int x, int y)
     {
-        var selectedCard = board[x, y].GetComponent<CardTablePlaceUi>().cardUi.card;
-        var currentCard = board[x, y].GetComponent<CardTablePlaceUi>();
-        var targetCard = board[x + 1, y].GetComponent<CardTablePlaceUi>();
+        var placedCard = board[x, y].GetComponent<CardTablePlaceUi>().cardUi.card;
+        var currentPlace = board[x, y].GetComponent<CardTablePlaceUi>();
+        var targetPlace = board[x + 1, y].GetComponent<CardTablePlaceUi>();
         
-        if (targetCard.cardUi != null && targetCard.owner == currentCard.owner)
+        if (targetPlace.cardUi != null && targetPlace.owner == currentPlace.owner)
         {
-            if (targetCard.cardUi.card.isFire && selectedCard.isFire)
+            if (targetPlace.cardUi.card.isFire && placedCard.isFire)
             {
-                targetCard.cardUi.AddAttackBonus();
-                currentCard.cardUi.AddAttackBonus();
+                targetPlace.cardUi.AddAttackBonus();
+                currentPlace.cardUi.AddAttackBonus();
             }
 
-            if (targetCard.cardUi.card.isWater && selectedCard.isWater)
+            if (targetPlace.cardUi.card.isWater && placedCard.isWater)
             {
-                targetCard.cardUi.AddDefenseBonus();
-                currentCard.cardUi.AddDefenseBonus();
+                targetPlace.cardUi.AddDefenseBonus();
+                currentPlace.cardUi.AddDefenseBonus();
             }
         }
     }
 
     void HandleLeftElement(int x, int y)
     {
-        var selectedCard = board[x, y].GetComponent<CardTablePlaceUi>().cardUi.card;
-        var currentCard = board[x, y].GetComponent<CardTablePlaceUi>();
-        var targetCard = board[x - 1, y].GetComponent<CardTablePlaceUi>();
+        var placedCard = board[x, y].GetComponent<CardTablePlaceUi>().cardUi.card;
+        var currentPlace = board[x, y].GetComponent<CardTablePlaceUi>();
+        var targetPlace = board[x - 1, y].GetComponent<CardTablePlaceUi>();
         
-        if (targetCard.cardUi != null && targetCard.owner == currentCard.owner)
+        if (targetPlace.cardUi != null && targetPlace.owner == currentPlace.owner)
         {
-            if (targetCard.cardUi.card.isFire && selectedCard.isFire)
+            if (targetPlace.cardUi.card.isFire && placedCard.isFire)
             {
-                targetCard.cardUi.AddAttackBonus();
-                currentCard.cardUi.AddAttackBonus();
+                targetPlace.cardUi.AddAttackBonus();
+                currentPlace.cardUi.AddAttackBonus();
             }
 
-            if (targetCard.cardUi.card.isWater && selectedCard.isWater)
+            if (targetPlace.cardUi.card.isWater && placedCard.isWater)
             {
-                targetCard.cardUi.AddDefenseBonus();
-                currentCard.cardUi.AddDefenseBonus();
+                targetPlace.cardUi.AddDefenseBonus();
+                currentPlace.cardUi.AddDefenseBonus();
             }
         }
     }
@@ -1107,7 +1104,7 @@ public class CardGameManager : MonoBehaviour
                 playerSelectedCard.GetComponent<CardUi>().used = true;
 
 
-                Sequence s = DOTween.Sequence();
+                Sequence scaleSequence = DOTween.Sequence();
 
                 playerSelectedCard.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
                 changeButtons[playerSelectedCardIndex].SetActive(false);
@@ -1125,8 +1122,7 @@ public class CardGameManager : MonoBehaviour
                         cardsPlacedByPlayer++;
                         board[x, y] = placeGo;
                         
-                        // Once the draw pile is empty, the slot stays empty. Five hand cards plus
-                        // at most eight player placements fit within a ten-card deck.
+                        // Once the draw pile is empty, the slot stays empty.
                         if (playerCardIds.Count > 0)
                         {
                             int cardIndex = UnityEngine.Random.Range(0,  playerCardIds.Count);
@@ -1142,9 +1138,9 @@ public class CardGameManager : MonoBehaviour
                 // The scale bounce runs at the same time as the move tween. The sequence controls
                 // only scale, while position and the completion logic belong to the DOAnchorPos
                 // tween above.
-                s.Append(playerSelectedCard.GetComponent<RectTransform>().DOScale(1.4f, 0.3f));
-                s.Append(playerSelectedCard.GetComponent<RectTransform>().DOScale(cardScale, 0.1f));
-                s.Play();
+                scaleSequence.Append(playerSelectedCard.GetComponent<RectTransform>().DOScale(1.4f, 0.3f));
+                scaleSequence.Append(playerSelectedCard.GetComponent<RectTransform>().DOScale(cardScale, 0.1f));
+                scaleSequence.Play();
             }
             else
             {
@@ -1171,7 +1167,7 @@ public class CardGameManager : MonoBehaviour
 
         cardGameObject.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 
-        Sequence s2 = DOTween.Sequence();
+        Sequence scaleSequence = DOTween.Sequence();
         placeGo.GetComponent<CardTablePlaceUi>().cardUi = cardGameObject.GetComponent<CardUi>();
         AudioManager.instance.CardDeal();
 
@@ -1187,9 +1183,9 @@ public class CardGameManager : MonoBehaviour
 
                 HandleCardFight(x, y);
             });
-        s2.Append(cardGameObject.GetComponent<RectTransform>().DOScale(1.4f, 0.3f));
-        s2.Append(cardGameObject.GetComponent<RectTransform>().DOScale(cardScale, 0.1f));
-        s2.Play();
+        scaleSequence.Append(cardGameObject.GetComponent<RectTransform>().DOScale(1.4f, 0.3f));
+        scaleSequence.Append(cardGameObject.GetComponent<RectTransform>().DOScale(cardScale, 0.1f));
+        scaleSequence.Play();
     }
 
     /// <summary>
@@ -1391,13 +1387,13 @@ public class CardGameManager : MonoBehaviour
         Destroy(companionHandContainer.transform.GetChild(cardIndexInHand).gameObject);
 
         List<Vector2> emptySpaces = GetEmptySpaces();
-        var enemyMove = UnityEngine.Random.Range(0, emptySpaces.Count);
+        var randomSpaceIndex = UnityEngine.Random.Range(0, emptySpaces.Count);
         Vector2 selectedEnemySpace = new Vector2();
 
         // A random empty cell is the fallback target. It assumes at least one empty cell remains,
         // which holds because the game ends once fifteen cards are placed.
-        selectedEnemySpace.x = (int) emptySpaces[enemyMove].x;
-        selectedEnemySpace.y = (int) emptySpaces[enemyMove].y;
+        selectedEnemySpace.x = emptySpaces[randomSpaceIndex].x;
+        selectedEnemySpace.y = emptySpaces[randomSpaceIndex].y;
 
         int maxCaptured = 0;
         int localIndex = 0;
@@ -1447,8 +1443,8 @@ public class CardGameManager : MonoBehaviour
         // the target cell; the card picked above stays as it is.
         if (maxCaptured == 0)
         {
-            selectedEnemySpace.x = (int) emptySpaces[enemyMove].x;
-            selectedEnemySpace.y = (int) emptySpaces[enemyMove].y;
+            selectedEnemySpace.x = emptySpaces[randomSpaceIndex].x;
+            selectedEnemySpace.y = emptySpaces[randomSpaceIndex].y;
         }
 
         TablePlaceSelectedByCompanion(board[(int) selectedEnemySpace.x, (int) selectedEnemySpace.y], selectedCard,
@@ -1533,8 +1529,8 @@ public class CardGameManager : MonoBehaviour
                 if (moveRankDiff < smallestRankDiff || moveRankDiff == smallestRankDiff)
                 {
                     smallestRankDiff = moveRankDiff;
-                    selectedSpace.x = (int) space.x;
-                    selectedSpace.y = (int) space.y;
+                    selectedSpace.x = space.x;
+                    selectedSpace.y = space.y;
                 }
             }
         }
@@ -1550,34 +1546,34 @@ public class CardGameManager : MonoBehaviour
     int SideRankDiff(int x, int y)
     {
         CardTablePlaceUi.Owner ownerToCheck = CardTablePlaceUi.Owner.COMPANION;
-        int spaces = 0;
+        int sideSum = 0;
         int count = 0;
 
         if (x >= 1 && board[x - 1, y].GetComponent<CardTablePlaceUi>().owner == ownerToCheck)
         {
-            spaces += board[x - 1, y].GetComponent<CardTablePlaceUi>().cardUi.card.GetaR();
+            sideSum += board[x - 1, y].GetComponent<CardTablePlaceUi>().cardUi.card.GetaR();
             count += 1;
         }
 
         if (x <= 3 && board[x + 1, y].GetComponent<CardTablePlaceUi>().owner == ownerToCheck)
         {
-            spaces += board[x + 1, y].GetComponent<CardTablePlaceUi>().cardUi.card.GetaL();
+            sideSum += board[x + 1, y].GetComponent<CardTablePlaceUi>().cardUi.card.GetaL();
             count += 1;
         }
 
         if (y >= 1 && board[x, y - 1].GetComponent<CardTablePlaceUi>().owner == ownerToCheck)
         {
-            spaces += board[x, y - 1].GetComponent<CardTablePlaceUi>().cardUi.card.GetaB();
+            sideSum += board[x, y - 1].GetComponent<CardTablePlaceUi>().cardUi.card.GetaB();
             count += 1;
         }
 
         if (y <= 1 && board[x, y + 1].GetComponent<CardTablePlaceUi>().owner == ownerToCheck)
         {
-            spaces += board[x, y + 1].GetComponent<CardTablePlaceUi>().cardUi.card.GetaT();
+            sideSum += board[x, y + 1].GetComponent<CardTablePlaceUi>().cardUi.card.GetaT();
             count += 1;
         }
 
-        return count * 10 - spaces;
+        return count * 10 - sideSum;
     }
 
     /// <summary>
@@ -1611,34 +1607,34 @@ public class CardGameManager : MonoBehaviour
     /// </summary>
     int GetRankDiff(Card card, int x, int y)
     {
-        int spaces = 0;
+        int sideSum = 0;
         int count = 0;
 
         if (x >= 1 && board[x - 1, y].GetComponent<CardTablePlaceUi>().owner == CardTablePlaceUi.Owner.EMPTY)
         {
-            spaces += card.GetaL();
+            sideSum += card.GetaL();
             count++;
         }
 
         if (x <= 3 && board[x + 1, y].GetComponent<CardTablePlaceUi>().owner == CardTablePlaceUi.Owner.EMPTY)
         {
-            spaces += card.GetaR();
+            sideSum += card.GetaR();
             count++;
         }
 
         if (y >= 1 && board[x, y - 1].GetComponent<CardTablePlaceUi>().owner == CardTablePlaceUi.Owner.EMPTY)
         {
-            spaces += card.GetaT();
+            sideSum += card.GetaT();
             count++;
         }
 
         if (y <= 1 && board[x, y + 1].GetComponent<CardTablePlaceUi>().owner == CardTablePlaceUi.Owner.EMPTY)
         {
-            spaces += card.GetaB();
+            sideSum += card.GetaB();
             count++;
         }
 
-        return Mathf.Max(count * 10 - spaces, 0);
+        return Mathf.Max(count * 10 - sideSum, 0);
     }
 
     void CreateCards()
@@ -1841,31 +1837,29 @@ public class CardGameManager : MonoBehaviour
 
     public Card GetCardByRarity(Card.Rarity _rarity, bool pseudo = true)
     {
-        var tempCardList = cards.FindAll(item => item.rarity == _rarity);
+        var matchingCards = cards.FindAll(item => item.rarity == _rarity);
 
         // The pseudo mode draws from the per-match seeded generator. It assumes StartNewGame has
         // already created random, and that every rarity has at least one card.
         if (pseudo)
         {
-            int cardIndex = random.Next(0, tempCardList.Count);
-            return (Card) tempCardList[cardIndex].Clone();
+            return (Card) matchingCards[random.Next(0, matchingCards.Count)].Clone();
         }
         
-        return (Card) tempCardList[UnityEngine.Random.Range(0, tempCardList.Count)].Clone();
+        return (Card) matchingCards[UnityEngine.Random.Range(0, matchingCards.Count)].Clone();
     }    
     public Card GetCardByRankRange(int _minRank, int _maxRank, bool pseudo = true)
     {
         // The rank range includes both ends. Example: with min 5 and max 8, ranks 5 through 8
         // match.
-        var tempCardList = cards.FindAll(item => item.GetRank() <= _maxRank && !(item.GetRank() < _minRank));
+        var matchingCards = cards.FindAll(item => item.GetRank() <= _maxRank && !(item.GetRank() < _minRank));
 
         if (pseudo)
         {
-            int cardIndex = random.Next(0, tempCardList.Count);
-            return tempCardList[cardIndex];
+            return matchingCards[random.Next(0, matchingCards.Count)];
         }
 
-        return tempCardList[UnityEngine.Random.Range(0, tempCardList.Count)];
+        return matchingCards[UnityEngine.Random.Range(0, matchingCards.Count)];
     }
 
     /// <summary>
