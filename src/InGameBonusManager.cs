@@ -118,8 +118,8 @@ public class InGameBonusManager : MonoBehaviour
 
         // Random.Range with ints excludes the upper bound, so this yields 1..99. Above 40 means 59
         // of 99 rolls pass, slightly under the nominal 60%.
-        int number = UnityEngine.Random.Range(1, 100);
-        if (number > (100f - bonusAppearPercentage))
+        int roll = UnityEngine.Random.Range(1, 100);
+        if (roll > (100f - bonusAppearPercentage))
         {
             ShowBonus();
         }
@@ -134,27 +134,24 @@ public class InGameBonusManager : MonoBehaviour
 
         bonusState = BonusState.PANEL_ACTIVE;
 
-        // Values are cast straight to BonusType, so every entry must match an enum ordinal.
-        // Reordering or inserting enum members silently changes which rewards each level band
-        // offers.
-        int[] arrayTemp = new int[] {0, 1, 2, 3, 4, 5, 6, 7};
+        BonusType[] offeredBonusTypes = new BonusType[] {BonusType.CLICK_DAMAGE, BonusType.DPS, BonusType.GOLD_DROP_FROM_ENEMY, BonusType.GOLD, BonusType.RUNE, BonusType.CHEST_DROP_CHANCE, BonusType.KEY_DROP_CHANCE, BonusType.KEY_FRAGMENT};
 
         if (GameManager.instance.maximumLevelReached <= 3)
         {
-            arrayTemp = new int[] {0, 2, 3, 7};  // For early users remove DPS and Rune reward to not make it too easy
+            offeredBonusTypes = new BonusType[] {BonusType.CLICK_DAMAGE, BonusType.GOLD_DROP_FROM_ENEMY, BonusType.GOLD, BonusType.KEY_FRAGMENT};  // For early users remove DPS and Rune reward to not make it too easy
         }
         else if (GameManager.instance.maximumLevelReached <= 8)
         {
-            arrayTemp = new int[] {0, 1, 2, 3, 7}; // For early users remove Rune reward don't make it too easy
+            offeredBonusTypes = new BonusType[] {BonusType.CLICK_DAMAGE, BonusType.DPS, BonusType.GOLD_DROP_FROM_ENEMY, BonusType.GOLD, BonusType.KEY_FRAGMENT}; // For early users remove Rune reward don't make it too easy
         }
         else if (GameManager.instance.maximumLevelReached <= 50)
         {
-            arrayTemp = new int[] {0, 1, 2, 3, 5, 6, 7}; // For early users remove Rune reward from the bonus types
+            offeredBonusTypes = new BonusType[] {BonusType.CLICK_DAMAGE, BonusType.DPS, BonusType.GOLD_DROP_FROM_ENEMY, BonusType.GOLD, BonusType.CHEST_DROP_CHANCE, BonusType.KEY_DROP_CHANCE, BonusType.KEY_FRAGMENT}; // For early users remove Rune reward from the bonus types
         }
 
         // The int overload excludes the maximum, so Length picks every entry uniformly. With four
         // entries at level 3 or below, each reward has a 1 in 4 chance.
-        currenBonusType = (BonusType) arrayTemp[UnityEngine.Random.Range(0, arrayTemp.Length)];
+        currenBonusType = offeredBonusTypes[UnityEngine.Random.Range(0, offeredBonusTypes.Length)];
 
         // The panel is reset off-screen before each show so the bounce tween always starts from
         // the same place, even if the previous tween was cut short.

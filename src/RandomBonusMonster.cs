@@ -44,13 +44,13 @@ public class RandomBonusMonster : MonoBehaviour
         GameManager.instance.EarnGold(goldPack, false);
 
         var parentTransform = GameManager.instance.middleUiGO.GetComponent<RectTransform>();
-        var hpPosition = GameManager.instance.mainCamera.WorldToViewportPoint(transform.position);
+        var viewportPosition = GameManager.instance.mainCamera.WorldToViewportPoint(transform.position);
         // Maps viewport 0-1 to UI coordinates centred on the panel, e.g. x 0.75 on a 1000-wide
         // panel gives 250.
-        Vector2 currentEnemyViewportPosition = new Vector2(
-            hpPosition.x * parentTransform.sizeDelta.x - parentTransform.sizeDelta.x * 0.5f,
-            hpPosition.y * parentTransform.sizeDelta.y - parentTransform.sizeDelta.y * 0.5f);
-        GameManager.instance.ShowGoldTextAtPosition(GameManager.ToScientificString(goldPack), currentEnemyViewportPosition);
+        Vector2 goldTextPosition = new Vector2(
+            viewportPosition.x * parentTransform.sizeDelta.x - parentTransform.sizeDelta.x * 0.5f,
+            viewportPosition.y * parentTransform.sizeDelta.y - parentTransform.sizeDelta.y * 0.5f);
+        GameManager.instance.ShowGoldTextAtPosition(GameManager.ToScientificString(goldPack), goldTextPosition);
     }
 
 

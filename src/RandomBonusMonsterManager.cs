@@ -22,19 +22,19 @@ public class RandomBonusMonsterManager : MonoBehaviour
 
     public void SpawnMonster()
     {
-        var currentEnemy = GameManager.instance.GetCurrentEnemySpawnLocation();
+        var spawnLocation = GameManager.instance.GetCurrentEnemySpawnLocation();
         Vector3 startPosition;
         Quaternion rotation;
         // Range(1, 3) gives 1 or 2, an even split.
         if (Random.Range(1, 3) == 1)
         {
-            startPosition = currentEnemy.transform.position + -currentEnemy.transform.right * 2 + currentEnemy.transform.forward * 0.6f + new Vector3(0, Random.Range(-0.8f,0f),0);
+            startPosition = spawnLocation.transform.position + -spawnLocation.transform.right * 2 + spawnLocation.transform.forward * 0.6f + new Vector3(0, Random.Range(-0.8f,0f),0);
             rotation = Quaternion.Euler(0, 90f, 0);
         }   
         else
         {
             // Starts 2 units to the enemy's side, turned 90 degrees to fly across in front of it.
-            startPosition = currentEnemy.transform.position + currentEnemy.transform.right * 2 + currentEnemy.transform.forward * 0.6f + new Vector3(0, Random.Range(-0.8f, 0f), 0);
+            startPosition = spawnLocation.transform.position + spawnLocation.transform.right * 2 + spawnLocation.transform.forward * 0.6f + new Vector3(0, Random.Range(-0.8f, 0f), 0);
             rotation = Quaternion.Euler(0, -90f, 0);
         }
         
@@ -47,7 +47,7 @@ public class RandomBonusMonsterManager : MonoBehaviour
             prefab = monsterPrefab2;
 
 
-        var g = Instantiate(prefab, startPosition, currentEnemy.transform.rotation * rotation);
-        g.GetComponent<RandomBonusMonster>().targetPosition = startPosition + new Vector3(4,0,0);
+        var monsterGO = Instantiate(prefab, startPosition, spawnLocation.transform.rotation * rotation);
+        monsterGO.GetComponent<RandomBonusMonster>().targetPosition = startPosition + new Vector3(4,0,0);
     }
 }

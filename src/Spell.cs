@@ -55,8 +55,7 @@ public class Spell {
     /// </summary>
     public float GetActiveTimeWithBonuses() {
         float percent = (GameManager.instance.spellBonusManager.durationBonusLevel * GameManager.instance.spellBonusManager.durationBonusPerLevel);
-        float total = activeTime + (activeTime * (percent / 100));
-        return total;
+        return activeTime + (activeTime * (percent / 100));
     }
 
     public void UpdateTimes() {
@@ -96,16 +95,14 @@ public class Spell {
     public double GetReminingActiveTime() {
         if(isActive) {
             TimeSpan timeSpan = DateTime.Now - lastActivatedDateTime;
-            double total = GetActiveTimeWithBonuses() - timeSpan.TotalSeconds;
-            return total;
+            return GetActiveTimeWithBonuses() - timeSpan.TotalSeconds;
         }
         return 0;
     }
 
     public double GetReminingCooldown() {
         if(isOnCooldown) {
-            TimeSpan ts = (lastActivatedDateTime) - (DateTime.Now.AddSeconds(-(cooldownTime)));
-            return ts.TotalSeconds;
+            return (lastActivatedDateTime - DateTime.Now.AddSeconds(-cooldownTime)).TotalSeconds;
         }
         return 0;
     }
@@ -115,37 +112,31 @@ public class Spell {
     /// </summary>
     public virtual float GetDPSModifierInPercentage() {
         var percent = GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel;
-        float total = this.dpsModifierInPercentage + (dpsModifierInPercentage * (percent / 100f));
-        return total;
+        return this.dpsModifierInPercentage + (dpsModifierInPercentage * (percent / 100f));
     }
 
     public virtual float GetGoldDropModifierPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.goldDropModifierPercentage + (goldDropModifierPercentage * (percent / 100f));
-        return total;
+        return this.goldDropModifierPercentage + (goldDropModifierPercentage * (percent / 100f));
     }
 
     public virtual float GetClickDamageModifierInPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.clickDamageModifierPercentage + (clickDamageModifierPercentage * (percent / 100f));
-        return total;
+        return this.clickDamageModifierPercentage + (clickDamageModifierPercentage * (percent / 100f));
     }
 
     public virtual float GetKeyDropModifierInPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.keyDropModifierPercentage + (keyDropModifierPercentage * (percent / 100f));
-        return total;
+        return this.keyDropModifierPercentage + (keyDropModifierPercentage * (percent / 100f));
     }
 
     public virtual float GetChestDropModifierInPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.chestDropModifierPercentage + (chestDropModifierPercentage * (percent / 100f));
-        return total;
+        return this.chestDropModifierPercentage + (chestDropModifierPercentage * (percent / 100f));
     }
 
     public virtual float GetCriticalClickModifierPercentage() {
         var percent = (GameManager.instance.spellBonusManager.effectBonusLevel * GameManager.instance.spellBonusManager.effectBonusPerLevel);
-        float total = this.criticalClickModifierPercentage + (criticalClickModifierPercentage * (percent / 100f));
-        return total;
+        return this.criticalClickModifierPercentage + (criticalClickModifierPercentage * (percent / 100f));
     }
 }

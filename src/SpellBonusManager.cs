@@ -172,8 +172,7 @@ public class SpellBonusManager : MonoBehaviour {
 
     private void Update() {
         if(durationBonusLevel != 0) {
-            var currentTime = DateTime.Now;
-            var timePassed = currentTime - durationBonusLastAdded;
+            var timePassed = DateTime.Now - durationBonusLastAdded;
             var remaining = TimeSpan.FromSeconds(this.durationBonusLength - timePassed.TotalSeconds);
 
             // Hours component only; fine because the length is two hours.
@@ -187,8 +186,7 @@ public class SpellBonusManager : MonoBehaviour {
         }
 
         if(effectBonusLevel != 0) {
-            var currentTime = DateTime.Now;
-            var timePassed = currentTime - effectBonusLastAdded;
+            var timePassed = DateTime.Now - effectBonusLastAdded;
             var remaining = TimeSpan.FromSeconds(this.effectBonusLength - timePassed.TotalSeconds);
 
             effectBonusExpiresText.text = "Expires in " + string.Format("{0:D2}h:{1:D2}m:{2:D2}s", remaining.Hours, remaining.Minutes, remaining.Seconds);

@@ -53,8 +53,8 @@ public class SpellManager {
     /// Matches by id, returning -1 if absent.
     /// </summary>
     public int GetIndexBySpell(Spell _spell) {
-        var result = spells.FindIndex((Spell a) => {
-            return a.id == _spell.id;
+        var result = spells.FindIndex((Spell spell) => {
+            return spell.id == _spell.id;
         });
         return result;
     }
@@ -63,8 +63,8 @@ public class SpellManager {
     /// Returns null when no spell has the id.
     /// </summary>
     public Spell GetSpellById(int id) {
-        var result = spells.Find((Spell item) => {
-            return item.id == id;
+        var result = spells.Find((Spell spell) => {
+            return spell.id == id;
         });
         return result;
     }
