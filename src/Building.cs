@@ -37,10 +37,8 @@ public class Building
     /// </summary>
     public double GetPrice()
     {
-        var floorPrice = Mathf.Pow(priceGrowthRate, level);
-        double finalPrice = (int)Mathf.Floor(baseCost * floorPrice);
-
-        return finalPrice;
+        var growthFactor = Mathf.Pow(priceGrowthRate, level);
+        return (int)Mathf.Floor(baseCost * growthFactor);
     }
 
     /// <summary>
@@ -96,9 +94,7 @@ public class Building
     /// </summary>
     public double GetCurrentEffect()
     {
-        var floorPrice = Mathf.Pow(effectGrowtRate, level);
-        double finalPrice = (int)Mathf.Floor(GetBaseEffect() * floorPrice);
-
-        return finalPrice;
+        var growthFactor = Mathf.Pow(effectGrowtRate, level);
+        return (int)Mathf.Floor(GetBaseEffect() * growthFactor);
     }
 }

@@ -18,11 +18,9 @@ public class BuildingManager
 	/// </summary>
 	public Building GetBuildingById (int id)
 	{
-		Building b = buildings.Find (delegate (Building item) {
+		return buildings.Find (delegate (Building item) {
 			return item.id == id;
 		});
-        
-		return b;
 	}
     
 	/// <summary>

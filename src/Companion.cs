@@ -12,7 +12,6 @@ public class Companion
 		DPS
 	}
 
-	//UI
 	public int id = 0;
 
 	//DPS Values
@@ -194,17 +193,17 @@ public class Companion
 			{
 				// Clicker cost below level 15 is ceil((5 + L) * g^(L-1)), so level 1 costs ceil(6
 				// * 1) = 6. From level 15 on, the cost is ceil(20 * g^(L-1)).
-				return System.Math.Ceiling((double)((5 + _atLevel) * System.Math.Pow(growthRate, (double)(_atLevel - 1))));
+				return System.Math.Ceiling((5 + _atLevel) * System.Math.Pow(growthRate, _atLevel - 1));
 			}
 			else
 			{
-				return System.Math.Ceiling((double)(20f * System.Math.Pow(growthRate, (double)(_atLevel - 1))));
+				return System.Math.Ceiling(20f * System.Math.Pow(growthRate, _atLevel - 1));
 			}
 		}
 
         // DPS companion cost is ceil(baseCost * g^L). With the defaults, level 0 costs 20 and
         // level 1 costs ceil(21.24) = 22.
-        return System.Math.Ceiling((double)(baseCost * System.Math.Pow(growthRate, (double)_atLevel)));
+        return System.Math.Ceiling(baseCost * System.Math.Pow(growthRate, _atLevel));
     }
 
 	private double GetStatFromCardGameByKey(string _key)
@@ -302,7 +301,7 @@ public class Companion
 			}
 		}
 
-		float skillDpsPercentageBonus = 0;
+		float itemAndCardDpsPercentageBonus = 0;
 		foreach (var item in activatedSkills)
 		{
 			// Each skill's percentage compounds on the running damage. Item and card bonuses are
@@ -312,11 +311,11 @@ public class Companion
 
 		foreach (var item in equippedItems)
 		{
-			skillDpsPercentageBonus += item.dpsModifier;
+			itemAndCardDpsPercentageBonus += item.dpsModifier;
 		}
 
-		skillDpsPercentageBonus += GetDpsBonusFromCardGame();
-		damage += damage * ((float)skillDpsPercentageBonus / 100);
+		itemAndCardDpsPercentageBonus += GetDpsBonusFromCardGame();
+		damage += damage * (itemAndCardDpsPercentageBonus / 100);
 
 		// The rebirth percentage is applied last, on top of every other bonus.
 		damage += damage * (GameManager.instance.rebirthManager.GetAdditionalDpsPercentage() / 100);
@@ -344,11 +343,11 @@ public class Companion
 			clickDamage = level;
 		}
 
-		double skillClickModifier = 0;
+		double itemClickModifier = 0;
 
 		foreach (var item in equippedItems)
 		{
-			skillClickModifier += item.clickDamageModifier;
+			itemClickModifier += item.clickDamageModifier;
 		}
 
 		foreach (var item in activatedSkills)
@@ -356,7 +355,7 @@ public class Companion
 			clickDamage += clickDamage * (item.GetClickDamageModifierInPercentage() / 100);
 		}
 
-		clickDamage += clickDamage * (skillClickModifier / 100);
+		clickDamage += clickDamage * (itemClickModifier / 100);
 
 		clickDamage += clickDamage * (GameManager.instance.rebirthManager.GetAdditionalDpsPercentage() / 100);
 
@@ -372,11 +371,11 @@ public class Companion
 			clickDamage = level + 1;
 		}
 
-		double skillClickModifier = 0;
+		double itemClickModifier = 0;
 
 		foreach (var item in equippedItems)
 		{
-			skillClickModifier += item.clickDamageModifier;
+			itemClickModifier += item.clickDamageModifier;
 		}
 
 		foreach (var item in activatedSkills)
@@ -384,7 +383,7 @@ public class Companion
 			clickDamage += clickDamage * (item.GetClickDamageModifierInPercentage() / 100);
 		}
 
-		clickDamage += clickDamage * (skillClickModifier / 100);
+		clickDamage += clickDamage * (itemClickModifier / 100);
 
 		clickDamage += clickDamage * (GameManager.instance.rebirthManager.GetAdditionalDpsPercentage() / 100);
 

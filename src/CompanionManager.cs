@@ -118,8 +118,6 @@ public class CompanionManager {
     edwas.OrderSkillsByLevel();
     companions.Add(edwas);
 
-    // Costs are doubles and rise by roughly an order of magnitude or more per companion; for
-    // example 1.2e5 here against 19999 for the previous one.
     Companion gualterius = new Companion() {
       baseCost = 1.2e5,
       baseDps = 4000,

@@ -24,7 +24,7 @@ public class CraftedItemAtForgeUi : MonoBehaviour {
     rarityText.text = item.GetColoredRarity();
     image.sprite = GameManager.instance.atlasItems.GetSprite(item.image);
     // Items equipped on any companion cannot be added to the forge, and the button says so.
-    Companion companion = GameManager.instance.IsItemEquippedAnywere(item);
+    Companion companion = GameManager.instance.GetCompanionWithItemEquipped(item);
     if (companion != null) {
       addButton.interactable = false;
       addButtonText.text = "(equipped)";

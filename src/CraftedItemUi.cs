@@ -22,7 +22,7 @@ public class CraftedItemUi : MonoBehaviour {
     descriptionText.text = item.GetDescription();
     rarityText.text = item.GetColoredRarity();
     image.sprite = GameManager.instance.atlasItems.GetSprite(item.image);
-    Companion companion = GameManager.instance.IsItemEquippedAnywere(item);
+    Companion companion = GameManager.instance.GetCompanionWithItemEquipped(item);
     if (companion != null) {
       dropButton.interactable = false;
     } else {

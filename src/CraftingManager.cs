@@ -68,7 +68,7 @@ public class CraftingManager : MonoBehaviour
             if (row == null)
                 continue;
 
-            row.dropButton.interactable = GameManager.instance.IsItemEquippedAnywere(row.item) == null;
+            row.dropButton.interactable = GameManager.instance.GetCompanionWithItemEquipped(row.item) == null;
         }
     }
 }

@@ -142,7 +142,7 @@ public class GameManager : MonoBehaviour
     private float secondTimer;
     private SaveData loadedSaveData;
 
-    // Boss fights last this many seconds; enemies of a location need this share of chest and key rolls.
+    // Boss fights last this many seconds; chest and key drop chances are in percent per kill.
     private float bossTime = 30f;
     private float chestDropChance = 3f;
     private float keyDropChance = 2f;
@@ -883,14 +883,14 @@ public class GameManager : MonoBehaviour
         HideTransformWithAnimation(skillsOverlayGO);
     }
 
-    public Companion IsItemEquippedAnywere(Item item)
+    public Companion GetCompanionWithItemEquipped(Item item)
     {
         return companions.Find(companion => companion.IsItemEqupped(item));
     }
 
     private List<Item> GetUnequippedItems()
     {
-        return itemManager.ownedItems.Where(item => IsItemEquippedAnywere(item) == null).ToList();
+        return itemManager.ownedItems.Where(item => GetCompanionWithItemEquipped(item) == null).ToList();
     }
 
     public void OpenGearOverlay(Companion companion)

@@ -10,12 +10,12 @@ public static class ImageAtlasManager
 		Debug.Log("atlasPath:" + atlasPath + " name:" + name);
 		loadedObjects[atlasPath] = Resources.LoadAll<Sprite>(atlasPath);
 
-		Sprite[] cutlets = loadedObjects[atlasPath];
-		Debug.Log(cutlets);
-		Debug.Log(cutlets.Length);
-		for (int i = 0; i < cutlets.Length; i++) {
-			if (cutlets[i].name == name)
-				return cutlets[i];
+		Sprite[] sprites = loadedObjects[atlasPath];
+		Debug.Log(sprites);
+		Debug.Log(sprites.Length);
+		for (int i = 0; i < sprites.Length; i++) {
+			if (sprites[i].name == name)
+				return sprites[i];
 		}
 
 		Debug.LogWarningFormat("[Cant get icon] name: {0}", name);

@@ -281,9 +281,9 @@ public class MagicForgeManager : MonoBehaviour
         slot3Image.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         slot4Image.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 
-        foreach (Transform transform in itemsParentGo.transform)
+        foreach (Transform child in itemsParentGo.transform)
         {
-            transform.GetComponent<CraftedItemAtForgeUi>().Init();
+            child.GetComponent<CraftedItemAtForgeUi>().Init();
         }
 
         isForgingCompleted = false;
@@ -306,22 +306,22 @@ public class MagicForgeManager : MonoBehaviour
 
     public void FillCraftedItems()
     {
-        foreach (Transform transform in itemsParentGo.transform)
+        foreach (Transform child in itemsParentGo.transform)
         {
             // Destroy is deferred to the end of the frame, so the old entries still exist
             // alongside the new ones until then.
-            Destroy(transform.gameObject);
+            Destroy(child.gameObject);
         }
 
         int i = 0;
 
         foreach (var item in GameManager.instance.itemManager.ownedItems)
         {
-            GameObject g = Instantiate(craftedItemPrefab, craftedItemPrefab.transform.position, craftedItemPrefab.transform.rotation);
-            g.transform.SetParent(itemsParentGo.transform, false);
-            g.GetComponent<CraftedItemAtForgeUi>().item = item;
-            g.GetComponent<CraftedItemAtForgeUi>().index = i;
-            g.GetComponent<CraftedItemAtForgeUi>().Init();
+            GameObject itemGO = Instantiate(craftedItemPrefab, craftedItemPrefab.transform.position, craftedItemPrefab.transform.rotation);
+            itemGO.transform.SetParent(itemsParentGo.transform, false);
+            itemGO.GetComponent<CraftedItemAtForgeUi>().item = item;
+            itemGO.GetComponent<CraftedItemAtForgeUi>().index = i;
+            itemGO.GetComponent<CraftedItemAtForgeUi>().Init();
             i++;
         }
     }

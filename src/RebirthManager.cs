@@ -17,14 +17,14 @@ public class RebirthManager
     {
         // Counted before GameManager.instance.Rebirth() runs, so it uses companion levels from
         // before that call.
-        int newRecipeMultiplier = GetLifeStoneCountForCompanions();
+        int lifeStonesGained = GetLifeStoneCountForCompanions();
 
-        lifeStoneOwned += newRecipeMultiplier;
+        lifeStoneOwned += lifeStonesGained;
         rebirthCount++;
 
         GameManager.instance.Rebirth();
 
-        GameManager.instance.OpenCommonAlertPopup("You got " + newRecipeMultiplier + " life stones.", GameManager.instance.atlasCommon.GetSprite("runestone_t_03"));
+        GameManager.instance.OpenCommonAlertPopup("You got " + lifeStonesGained + " life stones.", GameManager.instance.atlasCommon.GetSprite("runestone_t_03"));
     }
 
     public int GetLifeStoneCountForCompanions()

@@ -39,14 +39,14 @@ public class Skill
             1, 8, 12, 20, 25, 28, 40, 61, 72, 122, 755, 2500,
             6900, 43600, 245500, 445500
         };
-        int[] levelAtCost = {
+        int[] requiredLevels = {
             1, 6, 8, 15, 17, 20, 23, 27, 30, 40, 70, 80, 100,
             130, 140, 160
         };
 
         // The required level must be one of the listed levels; any other value gives -1 and the
         // array lookup throws.
-        int index = (int)Array.IndexOf(levelAtCost, this.requiredLevel);
+        int index = Array.IndexOf(requiredLevels, this.requiredLevel);
 
         return companion.baseCost * costAtLevel[index];
     }

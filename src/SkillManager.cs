@@ -33,8 +33,7 @@ public class SkillManager
     /// </summary>
     public Skill GetSkillById(int id)
     {
-        Skill s = skills.Find(item => item.id == id);
-        return s;
+        return skills.Find(item => item.id == id);
     }
 
     /// <summary>
@@ -47,9 +46,9 @@ public class SkillManager
     {
         List<Skill> result = new List<Skill>();
 
-        foreach (int n in skillIds)
+        foreach (int skillId in skillIds)
         {
-            result.Add(GetSkillById(n));
+            result.Add(GetSkillById(skillId));
         }
 
         return result;

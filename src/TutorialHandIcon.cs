@@ -7,7 +7,7 @@ using UnityEngine;
 public class TutorialHandIcon : MonoBehaviour {
 
     private void Start() {
-        ((RectTransform)this.transform.GetComponent<RectTransform>()).DOScale(1.1f, 0.2f).SetLoops(-1, LoopType.Yoyo);
+        this.transform.GetComponent<RectTransform>().DOScale(1.1f, 0.2f).SetLoops(-1, LoopType.Yoyo);
     }
 
 }

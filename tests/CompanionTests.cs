@@ -163,15 +163,15 @@ public class CompanionTests
         Assert.Contains("gearSlotsText: Merven gear slots: | 1. empty", f.Screen);
         Assert.Contains("gearItemsText: Items: | 1. Legendary Boots", f.Screen);
         f.Tap("GameManager", "EquipItemButtonPress", "0");
-        Assert.Same(merven, f.Game.IsItemEquippedAnywere(boots));
-        Assert.Null(f.Game.IsItemEquippedAnywere(ring));
+        Assert.Same(merven, f.Game.GetCompanionWithItemEquipped(boots));
+        Assert.Null(f.Game.GetCompanionWithItemEquipped(ring));
         Assert.Contains("gearSlotsText: Merven gear slots: | 1. Legendary Boots", f.Screen);
         Assert.Contains("gearItemsText: Items: | 1. Legendary Ring", f.Screen);
         // The boots' 8 % global DPS counts.
         Assert.Contains("dpsText: DPS: 4.3 |", f.Screen);
 
         f.Tap("GameManager", "UnequipItemButtonPress", "0");
-        Assert.Null(f.Game.IsItemEquippedAnywere(boots));
+        Assert.Null(f.Game.GetCompanionWithItemEquipped(boots));
         Assert.Contains("dpsText: DPS: 4 |", f.Screen);
     }
 
@@ -277,8 +277,8 @@ public class CompanionTests
         Assert.True(merven.IsSkillActivated(f.Game.skillManager.GetSkillById(3101)));
         Item loadedBoots = f.Game.itemManager.ownedItems.Single(item => item.generatedId == boots.generatedId);
         Assert.Same(loadedBoots, merven.equippedItems.Single());
-        Assert.Same(merven, f.Game.IsItemEquippedAnywere(loadedBoots));
-        Assert.Null(f.Game.IsItemEquippedAnywere(f.Game.itemManager.ownedItems.Single(item => item.id == 404)));
+        Assert.Same(merven, f.Game.GetCompanionWithItemEquipped(loadedBoots));
+        Assert.Null(f.Game.GetCompanionWithItemEquipped(f.Game.itemManager.ownedItems.Single(item => item.id == 404)));
         Assert.Equal(1, f.Game.rebirthManager.lifeStoneOwned);
         Assert.Equal(1, f.Game.rebirthManager.rebirthCount);
         Assert.True(f.Game.isGameRated);
