@@ -236,8 +236,7 @@ public class AchievementManager
     /// </summary>
     public Achievement GetAchievementById(int id)
     {
-        Achievement achievementFound = achievements.Find(item => item.id == id);
-        return achievementFound;
+        return achievements.Find(item => item.id == id);
     }
 
     /// <summary>
@@ -264,8 +263,6 @@ public class AchievementManager
     /// </summary>
     private void CreateAchievements()
     {
-        Achievement achievement;
-
         Achievement temporaryAchievement = new Achievement();
         temporaryAchievement.id = 1;
         temporaryAchievement.name = "Leader Tier 1";
@@ -273,8 +270,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.HIRE_COMPANION_AMOUNT;
         temporaryAchievement.amountToCollect = 3;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 2;
@@ -283,8 +279,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.HIRE_COMPANION_AMOUNT;
         temporaryAchievement.amountToCollect = 10;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 3;
@@ -293,8 +288,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.HIRE_COMPANION_AMOUNT;
         temporaryAchievement.amountToCollect = 20;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 4;
@@ -303,8 +297,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.HIRE_COMPANION_AMOUNT;
         temporaryAchievement.amountToCollect = 30;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 5;
@@ -313,8 +306,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.HIRE_COMPANION_AMOUNT;
         temporaryAchievement.amountToCollect = 50;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 10;
@@ -323,8 +315,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         temporaryAchievement.amountToCollect = 50;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 11;
@@ -333,8 +324,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         temporaryAchievement.amountToCollect = 5000;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 12;
@@ -343,8 +333,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         temporaryAchievement.amountToCollect = 50000;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 13;
@@ -355,8 +344,7 @@ public class AchievementManager
         // Large gold targets are written as exponent strings and stored as double. For example,
         // "4.1e5" is 410000.
         temporaryAchievement.amountToCollect = double.Parse("4.1e5", CultureInfo.InvariantCulture);
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 14;
@@ -365,8 +353,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         temporaryAchievement.amountToCollect = double.Parse("6.5e8", CultureInfo.InvariantCulture);
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 15;
@@ -375,8 +362,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         temporaryAchievement.amountToCollect = double.Parse("9.2e15", CultureInfo.InvariantCulture);
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 18;
@@ -385,8 +371,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         temporaryAchievement.amountToCollect = double.Parse("2.2e20", CultureInfo.InvariantCulture);
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
 
         temporaryAchievement = new Achievement();
@@ -398,8 +383,7 @@ public class AchievementManager
         // 1.6e60 and 2.5e200 are far beyond the range of long, but within double's range of about
         // 1.8e308. This is why amountToCollect is compared as a double.
         temporaryAchievement.amountToCollect = double.Parse("1.6e60", CultureInfo.InvariantCulture);
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 17;
@@ -408,8 +392,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.COLLECT_GOLD;
         temporaryAchievement.amountToCollect = double.Parse("2.5e200", CultureInfo.InvariantCulture);
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
 
         temporaryAchievement = new Achievement();
@@ -419,8 +402,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.COLLECT_CHEST;
         temporaryAchievement.amountToCollect = 5;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 21;
@@ -429,8 +411,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.COLLECT_CHEST;
         temporaryAchievement.amountToCollect = 15;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 22;
@@ -439,8 +420,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.COLLECT_CHEST;
         temporaryAchievement.amountToCollect = 30;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 23;
@@ -449,8 +429,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.COLLECT_CHEST;
         temporaryAchievement.amountToCollect = 50;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 24;
@@ -459,8 +438,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.COLLECT_CHEST;
         temporaryAchievement.amountToCollect = 80;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 25;
@@ -469,8 +447,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.COLLECT_CHEST;
         temporaryAchievement.amountToCollect = 130;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 26;
@@ -479,8 +456,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.COLLECT_CHEST;
         temporaryAchievement.amountToCollect = 250;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
 
         temporaryAchievement = new Achievement();
@@ -490,8 +466,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.COLLECT_RUNE;
         temporaryAchievement.amountToCollect = 5;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 31;
@@ -500,8 +475,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.COLLECT_RUNE;
         temporaryAchievement.amountToCollect = 25;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 32;
@@ -510,8 +484,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.COLLECT_RUNE;
         temporaryAchievement.amountToCollect = 50;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 40;
@@ -520,8 +493,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.KILL_ENEMY;
         temporaryAchievement.amountToCollect = 50;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 41;
@@ -530,8 +502,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.KILL_ENEMY;
         temporaryAchievement.amountToCollect = 200;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 42;
@@ -540,8 +511,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.KILL_ENEMY;
         temporaryAchievement.amountToCollect = 400;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 43;
@@ -550,8 +520,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 2;
         temporaryAchievement.achievementType = AchievementType.KILL_ENEMY;
         temporaryAchievement.amountToCollect = 1000;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 44;
@@ -560,8 +529,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 3;
         temporaryAchievement.achievementType = AchievementType.KILL_ENEMY;
         temporaryAchievement.amountToCollect = 3000;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 45;
@@ -570,8 +538,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.KILL_ELITE;
         temporaryAchievement.amountToCollect = 5;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 46;
@@ -580,8 +547,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.KILL_ELITE;
         temporaryAchievement.amountToCollect = 30;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
 
         temporaryAchievement = new Achievement();
@@ -591,8 +557,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.KILL_BOSS;
         temporaryAchievement.amountToCollect = 5;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 51;
@@ -601,8 +566,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.KILL_BOSS;
         temporaryAchievement.amountToCollect = 50;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 60;
@@ -611,8 +575,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.COMPLETE_DAILY_QUEST;
         temporaryAchievement.amountToCollect = 10;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 61;
@@ -621,8 +584,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.COMPLETE_DAILY_QUEST;
         temporaryAchievement.amountToCollect = 40;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 70;
@@ -633,8 +595,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.CRAFT_ITEM_AMOUNT;
         temporaryAchievement.amountToCollect = 5;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
         temporaryAchievement = new Achievement();
         temporaryAchievement.id = 71;
@@ -643,8 +604,7 @@ public class AchievementManager
         temporaryAchievement.gemReward = 1;
         temporaryAchievement.achievementType = AchievementType.CRAFT_ITEM_AMOUNT;
         temporaryAchievement.amountToCollect = 25;
-        achievement = temporaryAchievement;
-        achievements.Add(achievement);
+        achievements.Add(temporaryAchievement);
 
 
 

@@ -237,9 +237,7 @@ public class ChestRewardManager
 
     public ChestReward GenerateRewardWithRandomRarity(int _level = 1){
 
-        ChestRarity rarity = GetRandomRarity();
-        ChestReward chestReward = GenerateReward(rarity, null, _level);
-        return chestReward;
+        return GenerateReward(GetRandomRarity(), null, _level);
     }
 
     ChestContent GetChestContentWithType(ChestRarity _chestRarity, ChestContent.Type _type, int _level){

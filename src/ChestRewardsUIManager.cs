@@ -44,7 +44,7 @@ public class ChestRewardsUIManager : MonoBehaviour
         return GameManager.instance.droppedKeys.Count(item => item.keyRarity == _rarity);
     }
 
-    private int GetKeyCount()
+    private int GetCommonKeyCount()
     {
         return GetKeyCountByRarity(KeyManager.KeyRarity.COMMON);
     }
@@ -77,14 +77,12 @@ public class ChestRewardsUIManager : MonoBehaviour
     {
         // This returns the first chest of the rarity in list order, or null when there is none.
         // The same chest is shown in the level text and is the one dropped or opened next.
-        ChestReward chestReward = GameManager.instance.droppedChestRewards.Find(item => item.chestRarity == _rarity);
-        return chestReward;
+        return GameManager.instance.droppedChestRewards.Find(item => item.chestRarity == _rarity);
     }
 
     private void DropNextChestByRarity(ChestRewardManager.ChestRarity _rarity)
     {
-        ChestReward chestReward = GetNextChestByRarity(_rarity);
-        GameManager.instance.droppedChestRewards.Remove(chestReward);
+        GameManager.instance.droppedChestRewards.Remove(GetNextChestByRarity(_rarity));
     }
 
     /// <summary>
@@ -222,14 +220,14 @@ public class ChestRewardsUIManager : MonoBehaviour
         // The open buttons follow the common key count at thresholds of 1, 2, 4 and 6, which match
         // the key amounts OpenCommonChest, OpenRareChest, OpenEpicChest and OpenLegendaryChest
         // require. A button also needs at least one chest of that rarity.
-        if (GetKeyCount() < 1)
+        if (GetCommonKeyCount() < 1)
         {
             openCommon.interactable = false;
             openRare.interactable = false;
             openEpic.interactable = false;
             openLegendary.interactable = false;
         }
-        else if (GetKeyCount() >= 1 && GetKeyCount() < 2)
+        else if (GetCommonKeyCount() >= 1 && GetCommonKeyCount() < 2)
         {
             if (GetChestCountByRarity(ChestRewardManager.ChestRarity.COMMON) >= 1)
             {
@@ -244,7 +242,7 @@ public class ChestRewardsUIManager : MonoBehaviour
             openEpic.interactable = false;
             openLegendary.interactable = false;
         }
-        else if (GetKeyCount() >= 2 && GetKeyCount() < 4)
+        else if (GetCommonKeyCount() >= 2 && GetCommonKeyCount() < 4)
         {
             if (GetChestCountByRarity(ChestRewardManager.ChestRarity.COMMON) >= 1)
             {
@@ -267,7 +265,7 @@ public class ChestRewardsUIManager : MonoBehaviour
             openEpic.interactable = false;
             openLegendary.interactable = false;
         }
-        else if (GetKeyCount() >= 4 && GetKeyCount() < 6)
+        else if (GetCommonKeyCount() >= 4 && GetCommonKeyCount() < 6)
         {
             if (GetChestCountByRarity(ChestRewardManager.ChestRarity.COMMON) >= 1)
             {

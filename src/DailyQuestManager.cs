@@ -326,25 +326,25 @@ public class DailyQuestManager  {
         }
 
         if (_questType == QuestType.UPGRADE_ANY_COMPANION_TO_LEVEL) {
-            int maximumLevelReached = 1;
+            int highestCompanionLevel = 1;
             // The search starts at level 1, so with no companions, or only lower-level ones, the
             // target is 1 plus 2–5.
             foreach (Companion companion in GameManager.instance.companions) {
-                if(companion.level > maximumLevelReached) {
-                    maximumLevelReached = companion.level;
+                if(companion.level > highestCompanionLevel) {
+                    highestCompanionLevel = companion.level;
                 }
             }
-             amount = maximumLevelReached + UnityEngine.Random.Range(2, 6);
+             amount = highestCompanionLevel + UnityEngine.Random.Range(2, 6);
         }
 
         if (_questType == QuestType.UPGRADE_ANY_BUILDING_TO_LEVEL) {
-            int maximumLevelReached = 1;
+            int highestBuildingLevel = 1;
             foreach (Building building in GameManager.instance.buildingManager.buildings) {
-                if (building.level > maximumLevelReached) {
-                    maximumLevelReached = building.level;
+                if (building.level > highestBuildingLevel) {
+                    highestBuildingLevel = building.level;
                 }
             }
-            amount = maximumLevelReached + UnityEngine.Random.Range(1, 4);
+            amount = highestBuildingLevel + UnityEngine.Random.Range(1, 4);
         }
 
         if (_questType == QuestType.USE_SPELL_AMOUNT) {

@@ -145,18 +145,18 @@ public class DailyQuestUIManager : MonoBehaviour
         rewardChestRarityText.text = GameManager.instance.chestRewardManager.GetRarityDescription(GameManager.instance.dailyQuestManager.currentChestReward.chestRarity) + " chest";
 
         TimeSpan timeSpan = DateTime.Now - GameManager.instance.dailyQuestManager.currentDailyQuestStartedAt;
-        // Example: with dailyQuestLenth 3600 and a start 600 s ago, 3000 s remain, shown as
-        // "00:50:00".
+        // Example: with dailyQuestLenth 7200 and a start 600 s ago, 6600 s remain, shown as
+        // "01:50:00".
         double leftSecondsToCompleteQuest = GameManager.instance.dailyQuestManager.dailyQuestLenth - timeSpan.TotalSeconds;
-        TimeSpan timePLaying = TimeSpan.FromSeconds(leftSecondsToCompleteQuest);
+        TimeSpan timeLeftToNextQuest = TimeSpan.FromSeconds(leftSecondsToCompleteQuest);
         // Only the Hours, Minutes and Seconds parts are shown, so whole days are dropped: 25 h
         // left reads "01:00:00". Once the time has passed, the parts become negative.
-        nextQuestCountdownTimeText.text = "Next quest in: " + string.Format("{0:D2}:{1:D2}:{2:D2}", timePLaying.Hours, timePLaying.Minutes, timePLaying.Seconds);
+        nextQuestCountdownTimeText.text = "Next quest in: " + string.Format("{0:D2}:{1:D2}:{2:D2}", timeLeftToNextQuest.Hours, timeLeftToNextQuest.Minutes, timeLeftToNextQuest.Seconds);
         
         TimeSpan timeSpanDaily = DateTime.Now - GameManager.instance.dailyQuestManager.currentDayStartedAt;
         double leftSecondsToNextDay = GameManager.instance.dailyQuestManager.dailyQuestDayLenth - timeSpanDaily.TotalSeconds;
-        TimeSpan timePLayingDaily = TimeSpan.FromSeconds(leftSecondsToNextDay);
-        nextDayCountdownTimeText.text = "Time left: " + string.Format("{0:D2}:{1:D2}:{2:D2}", timePLayingDaily.Hours, timePLayingDaily.Minutes, timePLayingDaily.Seconds);
+        TimeSpan timeLeftToNextDay = TimeSpan.FromSeconds(leftSecondsToNextDay);
+        nextDayCountdownTimeText.text = "Time left: " + string.Format("{0:D2}:{1:D2}:{2:D2}", timeLeftToNextDay.Hours, timeLeftToNextDay.Minutes, timeLeftToNextDay.Seconds);
 
         questCompletedCountText.text = "Quests completed: " + GameManager.instance.dailyQuestManager.questsCompletedAtCurrentDay;
         

@@ -28,8 +28,7 @@ public class GemShopUIManager : MonoBehaviour
     }
 
     public void UpdateElements() {
-        GemShopItemUI[] allItems = itemsParentGO.GetComponentsInChildren<GemShopItemUI>();
-        foreach (GemShopItemUI item in allItems) {
+        foreach (GemShopItemUI item in itemsParentGO.GetComponentsInChildren<GemShopItemUI>()) {
             item.UpdateTexts();
         }
         UpdateModifierTexts();
